@@ -178,9 +178,9 @@ namespace Rebel
 			{
 				SceneTitle.done_tapped_powerup = 1;
 				cur_recharge[slot_id] = max_recharge[slot_id];
-				// Plays the sound at offset 0, 1 or 2 from DECOY_ON for the decoy, gem and
+				// Plays the sound at offset 0, 1 or 2 from POWERUP_STARTED for the decoy, gem and
 				// slowdown effects respectively.
-				AudioManager.PlaySound( (eSfx)((int)eSfx.DECOY_ON+trigger_powerup-1), false, 1, 0 );
+				AudioManager.PlaySound( (eSfx)((int)eSfx.POWERUP_STARTED+trigger_powerup-1), false, 1, 0 );
 			}
 		}
 		
@@ -514,7 +514,7 @@ namespace Rebel
 			
 			if( decoy_timer > 0 )
 			{
-				GameData.DrawModel( decoy_posn, 0, scale, (int)ModelDefs.PLAYER_FAKE_01, 0, ref anim_frame[2] );
+				GameData.DrawModel( decoy_posn, 0, scale, (int)ModelDefs.DECOY_01, 0, ref anim_frame[2] );
 			}
 		}
 	
@@ -522,11 +522,11 @@ namespace Rebel
 		{
 			if( draw_player )
 			{
-				int shadow_id = (int)ModelDefs.PLAYER_SHADOW_01;
+				int shadow_id = (int)ModelDefs.PLAYER_01_SHADOW;
 				
 				if( invincible_timer > 0 )
 				{
-					shadow_id = (int)ModelDefs.INVINCIBLE_SHADOW_01;
+					shadow_id = (int)ModelDefs.PLAYER_01_SHADOW;
 				}
 				
 				GameData.DrawModel( my_posn, angle_y, scale*shadow_scale, shadow_id, 0, ref anim_frame[1] );
@@ -536,7 +536,7 @@ namespace Rebel
 			// flickers faster as decoy_timer runs out.
 			if( (decoy_timer > 0)&&(decoy_blink_timer > 0.5f) )
 			{
-				GameData.DrawModel( decoy_posn, 0, scale, ((int)ModelDefs.INVINCIBLE_SHADOW_01), 0, ref anim_frame[1] );
+				GameData.DrawModel( decoy_posn, 0, scale, ((int)ModelDefs.PLAYER_01_SHADOW), 0, ref anim_frame[1] );
 			}
 
 		}

@@ -8,6 +8,18 @@ namespace Rebel
 	[Flags]
 	public enum InputGamePadState {Left=1,Up=2,Right=4,Down=8,Square=16,Triangle=32,Circle=64,Cross=128,Start=256,Select=512,L=1024,R=2048,AnalogLeft=4096,AnalogRight=8192};
 	
+	// the eSprites index of the power-up icon put in a slot
+	public enum PowerupDefs {
+		SHIELD_QUARTER=1, SHIELD_HALF, SHIELD_FULL,
+		SPEED_PARTIAL, SPEED_FULL, SPEED_TURBO,
+		INVULNERABLE_QUARTER, INVULNERABLE_HALF, INVULNERABLE_FULL,
+		STOP_QUARTER, STOP_HALF, STOP_FULL,
+		DECOY_QUARTER, DECOY_HALF, DECOY_FULL
+		};
+
+	// 256 + the index of the player's motion: idle, run, captured
+	public enum PlayerDefs {ANIM_IDLE=256,RUN_01,CAPTURED_01};
+
 	/// <summary>
 	/// Define game mode constants
 	/// </summary>

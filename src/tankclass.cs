@@ -152,7 +152,7 @@ namespace Rebel
 					posn.Y = emerge_y;
 				}
 				
-				if (my_def.fire_bullet_id != BulletDefs.BLANK_LOOP)
+				if (my_def.fire_bullet_id != BulletDefs.BLANK)
 				{
 					weapon_type = 1;
 				}
@@ -275,11 +275,11 @@ namespace Rebel
 				{
 					GameData.CameraShake(1f, posn);
 					AudioManager.PlaySound((eSfx)my_def.explosion_sfx_id, false, 1.0f, 0.0f);
-					if (my_def.explosion_id > ExplosionDefs.BLANK_LOOP)
+					if (my_def.explosion_id > ExplosionDefs.BLANK)
 					{
 						debris.Explosion(posn, my_def.explosion_id);
 					}
-					if (my_def.explosion_particle_id > DebrisDefs.BLANK_LOOP)
+					if (my_def.explosion_particle_id > DebrisDefs.BLANK)
 					{
 						debris.Trigger(posn, my_def.explosion_particle_id);
 					}
@@ -716,11 +716,11 @@ namespace Rebel
 			on_screen = GameData.TestSphereInFrustrum(posn, 1.5f);
 			if (on_screen > 0)
 			{
-				if (my_def.model_id > VoDefs.BLANK_LOOP)
+				if (my_def.model_id > ModelDefs.BLANK)
 				{
 					GameData.DrawModel(posn, draw_angle_y, my_scale, (int)my_def.model_id, 256, ref anim_frame[0]);
 				}
-				if (my_def.turret_model_id > VoDefs.BLANK_LOOP)
+				if (my_def.turret_model_id > ModelDefs.BLANK)
 				{
 					if (my_def.turret_is_trans == 0)
 					{
@@ -776,14 +776,14 @@ namespace Rebel
 			}
 			else
 			{		
-				if (my_def.turret_model_id > VoDefs.BLANK_LOOP)
+				if (my_def.turret_model_id > ModelDefs.BLANK)
 				{
 					if (my_def.turret_is_trans == 1)
 					{
 						GameData.DrawModel(posn, draw_angle_y, my_scale, (int)my_def.turret_model_id, do_turret_anim, ref anim_frame[1]);
 					}
 				}
-				if (my_def.shadow_model_id > VoDefs.BLANK_LOOP)
+				if (my_def.shadow_model_id > ModelDefs.BLANK)
 				{
 					GameData.DrawModel(posn, draw_angle_y, my_scale, (int)my_def.shadow_model_id, 256, ref anim_frame[2]);
 				}
@@ -879,11 +879,11 @@ namespace Rebel
 			AudioManager.PlaySound((eSfx)my_def.explosion_sfx_id, false, 1.0f, 0.0f);
 			node_posn = posn;
 			node_posn.Y += my_def.floor_offset;
-			if (my_def.explosion_id > ExplosionDefs.BLANK_LOOP)
+			if (my_def.explosion_id > ExplosionDefs.BLANK)
 			{
 				debris.Explosion(node_posn, my_def.explosion_id);
 			}
-			if (my_def.explosion_particle_id > DebrisDefs.BLANK_LOOP)
+			if (my_def.explosion_particle_id > DebrisDefs.BLANK)
 			{
 				debris.Trigger(node_posn, my_def.explosion_particle_id);
 			}
