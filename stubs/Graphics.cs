@@ -71,9 +71,11 @@ namespace Sce.PlayStation.Core.Graphics
 		public void SwapBuffers()
 		{
 			long frame = Stopwatch.Frequency / 60;
-			long now = vsync.ElapsedTicks;
-			long next = (now / frame + 1) * frame;
-			Thread.Sleep(TimeSpan.FromSeconds((double)(next - now) / Stopwatch.Frequency));
+			long next = (vsync.ElapsedTicks / frame + 1) * frame;
+			while (vsync.ElapsedTicks < next)
+			{
+				Thread.Sleep(1);
+			}
 		}
 
 		public void Dispose() { }
