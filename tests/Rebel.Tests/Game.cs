@@ -20,7 +20,9 @@ namespace Rebel.Tests
 		// page is up. The save file of the last run is kept only when asked.
 		public static void Start(bool keepSave = false)
 		{
-			// a save queued by the last run lands first
+			// a save queued by the last run lands first: the game saves on pool threads, which a
+			// busy test host would otherwise start late
+			ThreadPool.SetMinThreads(8, 8);
 			Thread.Sleep(300);
 			foreach (Type type in typeof(AppMain).Assembly.GetTypes())
 			{
@@ -79,11 +81,11 @@ namespace Rebel.Tests
 			Assert.True(done(), "the game did not get there in " + maxFrames + " frames");
 		}
 
-		// Each line is one frame's command; the frames run until the device has taken them all.
+		// Each line is one frame's command, "wait N" N frames; the frames run until all have passed.
 		public static void Do(params string[] lines)
 		{
 			Device.Hand(lines);
-			Frames(lines.Length);
+			Frames(lines.Sum(line => line.StartsWith("wait ") ? int.Parse(line.Substring(5)) : 1));
 		}
 
 		public static void Tap(int x, int y)
