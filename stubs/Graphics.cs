@@ -39,7 +39,7 @@ namespace Sce.PlayStation.Core.Graphics
 		}
 	}
 
-	public class GraphicsContext : IDisposable
+	public class GraphicsContext
 	{
 		private static readonly Stopwatch vsync = Stopwatch.StartNew();
 		private readonly FrameBuffer screen = new FrameBuffer(Device.Width, Device.Height);
@@ -77,8 +77,6 @@ namespace Sce.PlayStation.Core.Graphics
 				Thread.Sleep(1);
 			}
 		}
-
-		public void Dispose() { }
 	}
 
 	public class Texture : IDisposable

@@ -17,7 +17,7 @@ namespace Sce.PlayStation.Core.Imaging
 		public int Height;
 	}
 
-	public class Font : IDisposable
+	public class Font
 	{
 		private readonly int size;
 
@@ -36,8 +36,6 @@ namespace Sce.PlayStation.Core.Imaging
 		{
 			return text.Length * size / 2;
 		}
-
-		public void Dispose() { }
 	}
 
 	public struct ImageSize
