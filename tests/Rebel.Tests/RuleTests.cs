@@ -7,10 +7,15 @@ namespace Rebel.Tests
 {
 	static class Round
 	{
-		// a new run straight into a round, past the 1.7 s in which the player cannot move
-		public static void Start()
+		// a new run straight into a round with these power-ups in the slots, past the 1.7 s in
+		// which the player cannot move
+		public static void Start(params PowerupDefs[] powerups)
 		{
 			Game.Start();
+			for (int i = 0; i < powerups.Length; i++)
+			{
+				SceneTitle.selected_power_ups[i] = (int)powerups[i];
+			}
 			SceneTitle.done_first_time_page = 1;
 			Game.Tap(165, 364);
 			Game.Tap(165, 94);
@@ -144,15 +149,7 @@ namespace Rebel.Tests
 		[Fact]
 		public void HudSlotsStartTheirPowerupsAndNotWhileRecharging()
 		{
-			Game.Start();
-			SceneTitle.selected_power_ups[0] = (int)PowerupDefs.DECOY_QUARTER;
-			SceneTitle.selected_power_ups[1] = (int)PowerupDefs.INVULNERABLE_QUARTER;
-			SceneTitle.selected_power_ups[2] = (int)PowerupDefs.STOP_FULL;
-			SceneTitle.done_first_time_page = 1;
-			Game.Tap(165, 364);
-			Game.Tap(165, 94);
-			Game.RunUntil(() => SceneTitle.game_time >= 1.7f, 200);
-			Game.Heard();
+			Round.Start(PowerupDefs.DECOY_QUARTER, PowerupDefs.INVULNERABLE_QUARTER, PowerupDefs.STOP_FULL);
 
 			Game.Tap(400, 488);
 			Game.Tap(480, 488);
