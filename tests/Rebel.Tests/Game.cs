@@ -64,6 +64,22 @@ namespace Rebel.Tests
 			}
 		}
 
+		// a new run straight into a round with these power-ups in the slots, past the 1.7 s in
+		// which the player cannot move
+		public static void StartRound(params PowerupDefs[] powerups)
+		{
+			Start();
+			for (int i = 0; i < powerups.Length; i++)
+			{
+				SceneTitle.selected_power_ups[i] = (int)powerups[i];
+			}
+			SceneTitle.done_first_time_page = 1;
+			Tap(165, 364);
+			Tap(165, 94);
+			RunUntil(() => SceneTitle.game_time >= 1.7f, 200);
+			Heard();
+		}
+
 		public static void Frames(int count)
 		{
 			for (int i = 0; i < count; i++)

@@ -31,14 +31,6 @@ namespace Rebel.Tests
 			Assert.Equal(eGameState.HOLDING_PAGE, SceneTitle.gameState);
 		}
 
-		static void ToRound()
-		{
-			ToHoldingPage();
-			Game.Tap(HoldPlayX, HoldPlayY);
-			Assert.Equal(eGameState.PLAYING_PAGE, SceneTitle.gameState);
-			Game.RunUntil(() => SceneTitle.game_time >= 1.7f, 200);
-		}
-
 		[Fact]
 		public void Start_LoadsToTheFrontPageWithTheTitleMusic()
 		{
@@ -225,8 +217,7 @@ namespace Rebel.Tests
 		[Fact]
 		public void Round_EnemiesSpawnAndFireUntilThePlayerIsCaptured()
 		{
-			Game.Start();
-			ToRound();
+			Game.StartRound();
 
 			Game.RunUntil(() => SceneTitle.gameState == eGameState.GAMEOVER_PAGE, 60 * 60);
 
@@ -239,8 +230,7 @@ namespace Rebel.Tests
 		[Fact]
 		public void Pause_ResumesRestartsAndQuits()
 		{
-			Game.Start();
-			ToRound();
+			Game.StartRound();
 
 			Game.Tap(PauseX, PauseY);
 			Assert.Equal(eGameState.PAUSED_PAGE, SceneTitle.gameState);
@@ -264,9 +254,8 @@ namespace Rebel.Tests
 		[Fact]
 		public void GameOver_TallyAndBackBankTheGemsAndKeepTheBestScore()
 		{
-			Game.Start();
+			Game.StartRound();
 			SceneTitle.total_gems = 7;
-			ToRound();
 			scores.the_score = 12000;
 			scores.last_play_item_counts[1] = 3;
 

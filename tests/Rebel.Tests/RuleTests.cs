@@ -5,25 +5,6 @@ using Xunit;
 
 namespace Rebel.Tests
 {
-	static class Round
-	{
-		// a new run straight into a round with these power-ups in the slots, past the 1.7 s in
-		// which the player cannot move
-		public static void Start(params PowerupDefs[] powerups)
-		{
-			Game.Start();
-			for (int i = 0; i < powerups.Length; i++)
-			{
-				SceneTitle.selected_power_ups[i] = (int)powerups[i];
-			}
-			SceneTitle.done_first_time_page = 1;
-			Game.Tap(165, 364);
-			Game.Tap(165, 94);
-			Game.RunUntil(() => SceneTitle.game_time >= 1.7f, 200);
-			Game.Heard();
-		}
-	}
-
 	public class StorageTests
 	{
 		static int[] ReadSave()
@@ -149,7 +130,7 @@ namespace Rebel.Tests
 		[Fact]
 		public void HudSlotsStartTheirPowerupsAndNotWhileRecharging()
 		{
-			Round.Start(PowerupDefs.DECOY_QUARTER, PowerupDefs.INVULNERABLE_QUARTER, PowerupDefs.STOP_FULL);
+			Game.StartRound(PowerupDefs.DECOY_QUARTER, PowerupDefs.INVULNERABLE_QUARTER, PowerupDefs.STOP_FULL);
 
 			Game.Tap(400, 488);
 			Game.Tap(480, 488);
@@ -167,7 +148,7 @@ namespace Rebel.Tests
 		[Fact]
 		public void ThePlayerMovesByPadStickTouchAndTilt()
 		{
-			Round.Start();
+			Game.StartRound();
 			player p = SceneTitle.thePlayer;
 
 			Vector3 from = p.my_posn;
@@ -232,7 +213,7 @@ namespace Rebel.Tests
 		[Fact]
 		public void ABulletThatReachesThePlayerCapturesHim()
 		{
-			Round.Start();
+			Game.StartRound();
 			Vector3 beside = SceneTitle.thePlayer.my_posn;
 			beside.X += 2;
 
@@ -263,7 +244,7 @@ namespace Rebel.Tests
 		[Fact]
 		public void ThePlayerCollectsGemsIsStoppedByBlocksAndCaughtByTanks()
 		{
-			Round.Start();
+			Game.StartRound();
 			SceneTitle.game_time = 0;   // no crate drop: they are on the ground at once
 			tanks.Spawn(TankDefs.BONUS_GEM_01, 0, 0, 0, 0, 1, new Vector3(20, 0, 0));
 			tanks.Spawn(TankDefs.BLOCK_01, 0, 0, 0, 0, 1, new Vector3(25, 0, 0));
@@ -412,7 +393,7 @@ namespace Rebel.Tests
 		[Fact]
 		public void TheFrustumHoldsThePlayersSurroundingsAndNotTheFarField()
 		{
-			Round.Start();
+			Game.StartRound();
 			Vector3 player = SceneTitle.thePlayer.my_posn;
 
 			Assert.Equal(1, GameData.TestSphereInFrustrum(player, 1.5f));
