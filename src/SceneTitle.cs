@@ -1362,7 +1362,7 @@ namespace Rebel
                             {
                                 if (x >= 0)
                                 {
-                                    if (x < MAX_LEVELS_TO_BUY)
+                                    if (x <= (int)eSprites.GAMEMODE_HIERARCHY_BUTTON - (int)eSprites.GAMEMODE_SURVIVAL_BUTTON)
                                     {
                                         if (purchased_levels[x] == 0)
                                         {

@@ -201,6 +201,8 @@ namespace Rebel.Tests
 			ToHoldingPage();
 			Game.Tap(ModeX, ModeY);
 
+			Game.Drag(DiamondX, DiamondY, 357, 294);   // the slot that shows the mode is not for sale
+			Assert.Equal(250, SceneTitle.total_gems);
 			Game.Drag(DiamondX, DiamondY, 731, 434);   // two turrets costs 200
 			Assert.Equal(1, SceneTitle.purchased_levels[2]);
 			Assert.Equal(50, SceneTitle.total_gems);
