@@ -437,7 +437,7 @@ namespace Rebel
 			if( my_len > 0.1f )
 			{
 				cur_anim = ((int)PlayerDefs.RUN_01);
-				angle_y = FMath.Degrees( (float)System.Math.Atan2( accn.X, accn.Z ) );
+				angle_y = FMath.Degrees( (float)System.Math.Atan2( velocity.X, velocity.Z ) );
 
 			}
 			

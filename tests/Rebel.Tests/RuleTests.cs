@@ -154,6 +154,7 @@ namespace Rebel.Tests
 			Vector3 from = p.my_posn;
 			Game.Do("pad right", "wait 20", "pad");
 			Assert.True(p.my_posn.X > from.X + 1);
+			Assert.Equal(90f, p.angle_y, 1);   // still sliding right once the pad is let go
 
 			from = p.my_posn;
 			Game.Do("stick 0 -1", "wait 20", "stick 0 0");
