@@ -267,22 +267,25 @@ public class storage
 		}
 
 
-		// generate checksum
-		csum = 0;
-		for (h=1;h<64;h++)
+		// generate checksum, while no save worker is writing the block out
+		lock (bData)
 		{
-			j = iData[h];
-			bData[h*4] = (byte) (j >> 24 & 0xff);
-			bData[h*4+1] = (byte) (j >> 16 & 0xff);
-			bData[h*4+2] = (byte) (j >> 8 & 0xff);
-			bData[h*4+3] = (byte) (j & 0xff);
-			csum += j;
+			csum = 0;
+			for (h=1;h<64;h++)
+			{
+				j = iData[h];
+				bData[h*4] = (byte) (j >> 24 & 0xff);
+				bData[h*4+1] = (byte) (j >> 16 & 0xff);
+				bData[h*4+2] = (byte) (j >> 8 & 0xff);
+				bData[h*4+3] = (byte) (j & 0xff);
+				csum += j;
+			}
+			j = csum.GetHashCode();
+			bData[0] = (byte) (j >> 24 & 0xff);
+			bData[1] = (byte) (j >> 16 & 0xff);
+			bData[2] = (byte) (j >> 8 & 0xff);
+			bData[3] = (byte) (j & 0xff);
 		}
-		j = csum.GetHashCode();
-		bData[0] = (byte) (j >> 24 & 0xff);
-		bData[1] = (byte) (j >> 16 & 0xff);
-		bData[2] = (byte) (j >> 8 & 0xff);
-		bData[3] = (byte) (j & 0xff);
 
 		
 		ThreadPool.QueueUserWorkItem(this.DoSaveThread);
@@ -301,8 +304,9 @@ public class storage
 		int my_id;
 
 		
-		my_id = save_start_id++;
-		while ((my_id-1)>save_done_id)
+		// each worker waits until the one before it is done
+		my_id = Interlocked.Increment(ref save_start_id) - 1;
+		while (my_id>save_done_id)
 		{
 			Thread.Sleep(100);
 		}
@@ -310,27 +314,40 @@ public class storage
 		
 		FileStream mystream;
 		
-		using (mystream = File.Open(TEMP_FILE, FileMode.Create))
+		try
 		{
-			mystream.SetLength(SAVE_GAME_SIZE);
-			mystream.Write(bData, 0 , SAVE_GAME_SIZE);
-			mystream.Close();
-		}
+			using (mystream = File.Open(TEMP_FILE, FileMode.Create))
+			{
+				mystream.SetLength(SAVE_GAME_SIZE);
+				lock (bData)
+				{
+					mystream.Write(bData, 0 , SAVE_GAME_SIZE);
+				}
+				mystream.Close();
+			}
 
-		if (File.Exists(SAVE_FILE))
-		{
-			File.Delete(SAVE_FILE);
-		}
+			if (File.Exists(SAVE_FILE))
+			{
+				File.Delete(SAVE_FILE);
+			}
 
-		if (File.Exists(TEMP_FILE))
-		{
-			File.Move(TEMP_FILE,SAVE_FILE);
+			if (File.Exists(TEMP_FILE))
+			{
+				File.Move(TEMP_FILE,SAVE_FILE);
+			}
+			else
+			{
+				Console.WriteLine(string.Concat("xxxxxx ",save_done_id));
+			}
 		}
-		else
+		catch (Exception e)
 		{
-			Console.WriteLine(string.Concat("xxxxxx ",save_done_id));
+			Console.WriteLine(string.Concat("xxxxxx ",e.Message));
 		}
-		save_done_id++;
+		finally
+		{
+			Interlocked.Increment(ref save_done_id);
+		}
 	}
 
 }

@@ -294,6 +294,18 @@ namespace Rebel.Tests
 			Game.Start(keepSave: true);
 			Assert.Equal(0, SceneTitle.total_gems);
 			Assert.Equal(10, AudioManager.SFX_Volume);
+
+			// saves in quick succession land one after another, a tenth of a second apart, none
+			// fails, and the last one is kept
+			Game.Heard();
+			for (SceneTitle.total_gems = 21; SceneTitle.total_gems <= 40; SceneTitle.total_gems++)
+			{
+				SceneTitle.theSaveGame.Save();
+			}
+			Thread.Sleep(3000);
+			Assert.Empty(Game.Heard());
+			Game.Start(keepSave: true);
+			Assert.Equal(40, SceneTitle.total_gems);
 		}
 
 		[Theory]
