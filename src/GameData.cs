@@ -507,6 +507,11 @@ namespace Rebel
 				}
 			}
 
+			for (int si=1;si<6;si++)
+				{
+				costumes[si].Dispose();
+				}
+
 			program.Dispose();
 			texturesContainer.Dispose();
 

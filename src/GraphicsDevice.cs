@@ -37,6 +37,7 @@ namespace Rebel
 		/// </summary>
 		public void Term()
 		{
+			useGraphics.Dispose();
 			useGraphics = null;
 		}
 

@@ -44,6 +44,8 @@ namespace Rebel
 		private float scaleY;
 
 		private Texture2D texture;
+		// a text sprite owns the texture it draws its text into
+		private bool owns_texture;
 
 		// visible flag
 		private bool visible;
@@ -255,6 +257,7 @@ namespace Rebel
 
 				// set texture
 				SetTexture(texture);
+				owns_texture = true;
 
 				// set drawing rectangle
 				SetDrawRect(0, 0, texture.Width, texture.Height);
@@ -300,12 +303,16 @@ namespace Rebel
 		}
 
 		/// <summary>
-		/// Releases the vertex buffer that SetDrawRect built.
+		/// Releases the vertex buffer that SetDrawRect built, and the texture of a text sprite.
 		/// </summary>
 		public void Dispose()
 		{
 			vertices.Dispose();
 			vertices = null;
+			if (owns_texture)
+			{
+				texture.Dispose();
+			}
 		}
 
 		/*------- functionality -------*/

@@ -77,6 +77,8 @@ namespace Sce.PlayStation.Core.Graphics
 				Thread.Sleep(1);
 			}
 		}
+
+		public void Dispose() { }
 	}
 
 	public class Texture : IDisposable
