@@ -64,6 +64,7 @@ namespace Rebel
 				}
 
 				soundPlayer.Volume = volume;
+				soundPlayer.Pan = pan;
 
 				if ((int)key >= 18)
 				{

@@ -267,7 +267,7 @@ namespace Rebel
 				
 				// move
 				posn+=velocity*frame_time;
-				if (posn.Y<0) velocity.Y*=-0.9f;
+				if ((posn.Y<0)&&(velocity.Y<0)) velocity.Y*=-0.9f;
 				
 				angle+=spin_angle*frame_time;
 				spin_angle*=0.98f;

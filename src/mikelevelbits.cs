@@ -89,7 +89,7 @@ namespace Rebel
 			new leveldata( 6, 13, 150,new TankDefs[] {TankDefs.PLANE_01},1,0,0,0.4f,0.9f),	// 57	
 			new leveldata( 150, 180,new TankDefs[] {TankDefs.PLANE_01,TankDefs.HELI_01,TankDefs.TANK_01,TankDefs.JEEP_01,TankDefs.BUGGY_01},1,7.0f,0,0,0.4f,0.9f),		// 58
 			new leveldata( 7, 15, 180,new TankDefs[] {TankDefs.FAT_TANK_01},1,0,0,0.4f,0.9f),	// 59	
-			new leveldata( 180, 210,new TankDefs[] {TankDefs.FAT_TANK_01,TankDefs.PLANE_01,TankDefs.HELI_01,TankDefs.TANK_01,TankDefs.TURRET_01,TankDefs.JEEP_01},1,6.0f,0,0,0.4f,0.9f),		// 44
+			new leveldata( 180, 210,new TankDefs[] {TankDefs.FAT_TANK_01,TankDefs.PLANE_01,TankDefs.HELI_01,TankDefs.TANK_01,TankDefs.JEEP_01,TankDefs.BUGGY_01},1,6.0f,0,0,0.4f,0.9f),		// 60
 			
 			new leveldata( 8, 7, 210,new TankDefs[1],0,0,0,0f,0f)			// 61
 		};

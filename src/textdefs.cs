@@ -147,8 +147,8 @@ namespace Rebel
 
        ,"Wähle Overall"
         ,"Ziehe einen Overall in dein Schatzkiste, zum Kaufen."
-       ,"Ziehe einen Overall auf den Schlitz, um einen"
-       ,"Overall zu tragen"
+       ,"Ziehe einen Overall auf den Schlitz, um einen Overall zu tragen."
+       ,"Overalls"
 
          ,"Wähle die Spielart"
         ,"Ziehe eine Spielart in dein Schatzkiste, um sie zu kaufen."
