@@ -58,11 +58,11 @@ namespace Rebel
 			
 			for( int i = 0; i < MAX_BULLETS; i++ )
 			{
-				bullet xmybullet = thebullets[i];
+				bullet thebullet = thebullets[i];
 				
-				if( xmybullet.bIsActive )
+				if( thebullet.bIsActive )
 				{
-					xmybullet.Update( dT );
+					thebullet.Update( dT );
 				}
 			}
 		}
@@ -71,11 +71,11 @@ namespace Rebel
 		{
 			for( int i = 0; i < MAX_BULLETS; i++ )
 			{
-				bullet xmybullet = thebullets[i];
+				bullet thebullet = thebullets[i];
 				
-				if( xmybullet.bIsActive )
+				if( thebullet.bIsActive )
 				{
-					xmybullet.RenderSolid();
+					thebullet.RenderSolid();
 				}
 			}
 		}
@@ -84,11 +84,11 @@ namespace Rebel
 		{
 			for( int i = 0; i < MAX_BULLETS; i++ )
 			{
-				bullet xmybullet = thebullets[i];
+				bullet thebullet = thebullets[i];
 				
-				if( xmybullet.bIsActive )
+				if( thebullet.bIsActive )
 				{
-					xmybullet.RenderBlend();
+					thebullet.RenderBlend();
 				}
 			}
 		}
@@ -118,21 +118,21 @@ namespace Rebel
 				
 				if( which_item >= MAX_BULLETS ) which_item -= MAX_BULLETS;
 				
-				bullet xmybullet = thebullets[which_item];
+				bullet thebullet = thebullets[which_item];
 				
-				if( !xmybullet.bIsActive )
+				if( !thebullet.bIsActive )
 				{
 					// The stored value is one past the slot used, so the next scan starts after
 					// it. Example: next_spawn 98 with slot 99 free gives result 100, which wraps
 					// to 0.
 					result = which_item+1;
 					
-					xmybullet.Clear( WhichItem, angley );
-					xmybullet.shooter_id = who_id;
-					xmybullet.multiplier = who_id.multiplier;
+					thebullet.Clear( WhichItem, angley );
+					thebullet.shooter_id = who_id;
+					thebullet.multiplier = who_id.multiplier;
 					
-					xmybullet.posn = start_posn;
-					xmybullet.posn.Y += 1.5f+y_offset;
+					thebullet.posn = start_posn;
+					thebullet.posn.Y += 1.5f+y_offset;
 
 					break;
 				}

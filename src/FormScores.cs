@@ -33,8 +33,8 @@ namespace Rebel {
 			st = GameData.matWorldToScreen.TransformPoint (posn);
             st.X = st.X / st.Z;
             st.Y = st.Y / st.Z;
-            st.X = (st.X + 1.0f) * scores.scale_x + scores.scale_x_2;
-            st.Y = (st.Y + 1.0f) * scores.scale_y_2 + scores.scale_y;
+            st.X = (st.X + 1.0f) * scores.scale_x + scores.offset_x;
+            st.Y = (st.Y + 1.0f) * scores.scale_y + scores.offset_y;
    			SceneTitle.DrawANumber (score, st.X, st.Y, 0.4f, 0);
 		}
 	}
@@ -53,16 +53,16 @@ namespace Rebel {
 		public static int[] best_scores = new int [BEST_SCORES];
 		
 		public static float scale_x = 1.0f;
-		public static float scale_x_2 = 1.0f;
+		public static float offset_x = 1.0f;
+		public static float offset_y = 1.0f;
 		public static float scale_y = 1.0f;
-		public static float scale_y_2 = 1.0f;
 
 		public scores ()
 		{
 			scale_x = SceneTitle.graphics.Screen.Width * 0.5f * Graphics2D.input_x_scale; 
-			scale_x_2 = Graphics2D.input_x_offset * 0.7f;
-            scale_y = Graphics2D.input_y_height;
-            scale_y_2 = scale_y * -0.5f; 
+			offset_x = Graphics2D.input_x_offset * 0.7f;
+            offset_y = Graphics2D.input_y_height;
+            scale_y = offset_y * -0.5f; 
 	
 			Init ();
 		}

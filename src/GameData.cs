@@ -272,7 +272,7 @@ namespace Rebel
 
 
 
-		public static float foo=0.0f;
+		public static float water_scroll=0.0f;
 
 
 
@@ -426,23 +426,23 @@ namespace Rebel
 
 				m.SetWorldMatrix(ref matW);
 
-				int rot_id=-1;
+				int motion_id=-1;
 
 				if (do_anim>=256)
 				{
-					rot_id=do_anim-256;
+					motion_id=do_anim-256;
 
-					if (m.Motions.Length>0 && rot_id<m.Motions.Length)
+					if (m.Motions.Length>0 && motion_id<m.Motions.Length)
 					{
 						if (do_anim>=256)
 						{
-							m.SetCurrentMotion(rot_id);
+							m.SetCurrentMotion(motion_id);
 						}
-						m.Motions[rot_id].Frame=anim_frame;
+						m.Motions[motion_id].Frame=anim_frame;
 					}
 					else
 					{
-						rot_id=-1;
+						motion_id=-1;
 						if (m.Motions.Length>0)
 						{
 							m.SetCurrentMotion(0);
@@ -457,18 +457,18 @@ namespace Rebel
 
 				m.Animate(SceneTitle.step_time);
 
-				if (rot_id>=0)
+				if (motion_id>=0)
 				{
-					anim_frame=m.Motions[rot_id].Frame;
+					anim_frame=m.Motions[motion_id].Frame;
 				}		
 
 				if (which==26 ||which==29)//Is water
 				{
-					int temp=(int)foo&15;
+					int temp=(int)water_scroll&15;
 					float x=((float)temp)/16.0f;
 
 					parameters.SetTexCoordOffset(0, x, 0.0f, 1.0f, 1.0f);
-					foo+=0.5f;
+					water_scroll+=0.5f;
 				}
 				m.Update();
 				m.Draw(SceneTitle.graphics, program);

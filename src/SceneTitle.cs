@@ -1335,7 +1335,7 @@ namespace Rebel
                     {
                         if (gameState == eGameState.GAMEMODE_PAGE)      // gamemode page
                         {
-                            int gotcostume = -1;
+                            int gotmode = -1;
                             var x = sliding_button - (int)eSprites.GAMEMODE_SURVIVAL_BUTTON;
                             int gotdiamond = 0;
                             if (sliding_button == (int)eSprites.GAMEMODE_DIAMOND_SLOT)
@@ -1354,7 +1354,7 @@ namespace Rebel
                                         gotdiamond = 1;
                                         break;
                                     case eSprites.GAMEMODE_COSTUME_SLOT:
-                                        gotcostume = 0;
+                                        gotmode = 0;
                                         break;
                                 }
                             }
@@ -1382,7 +1382,7 @@ namespace Rebel
                                     }
                                 }
                             }
-                            else if (gotcostume >= 0)
+                            else if (gotmode >= 0)
                             {
                                 if (purchased_levels[x] != 0)
                                 {

@@ -867,14 +867,14 @@ namespace Rebel
 
 		public void Destroyed(int multiplier)
 		{
-			int dmagwig;
+			int points;
 			Vector3 node_posn;
 			
-			dmagwig = my_def.score * multiplier;
-			if (dmagwig > 0)
+			points = my_def.score * multiplier;
+			if (points > 0)
 			{
-				scores.AddScore(posn, dmagwig, 0, 1f, (int)my_def.my_class_id);
-				scores.the_score += dmagwig;
+				scores.AddScore(posn, points, 0, 1f, (int)my_def.my_class_id);
+				scores.the_score += points;
 			}
 			AudioManager.PlaySound((eSfx)my_def.explosion_sfx_id, false, 1.0f, 0.0f);
 			node_posn = posn;

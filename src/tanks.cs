@@ -201,12 +201,12 @@ public class tanks
 													int use_posn, Vector3 new_posn)
 	{
 		int done = -1;
-		for(int alpha=0;alpha<MAX_TANKS;alpha++)
+		for(int i=0;i<MAX_TANKS;i++)
 		{
-			int beta = (alpha+next_spawn);
-			if(beta >= MAX_TANKS) beta -= MAX_TANKS;
+			int which_item = (i+next_spawn);
+			if(which_item >= MAX_TANKS) which_item -= MAX_TANKS;
 
-			tankclass tt = thetanks[beta];
+			tankclass tt = thetanks[which_item];
 			if(tt.bIsActive == false)
 			{
 			  if(WhichItem == TankDefs.FAT_TANK_01 || WhichItem == TankDefs.FAT_TANK_02)
@@ -234,7 +234,7 @@ public class tanks
 					}
 				}
 
-				done = beta+1;
+				done = which_item+1;
 				
 				tt.Clear(WhichItem);
 				if(tt.my_def.rank > 0)
