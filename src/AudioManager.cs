@@ -19,10 +19,10 @@ namespace Rebel
 		public static float BGM_Volumef = 1.0f;
 
 		/// <summary>
-		/// There are 40 effect slots indexed by (int)eSfx, so every key given to AddSound or
-		/// StopSound must be below 40.
+		/// There are SND_MAX effect slots indexed by (int)eSfx, so every key given to AddSound or
+		/// StopSound must be below SND_MAX.
 		/// </summary>
-		private static SoundResource[] the_sfx = new SoundResource[40];
+		private static SoundResource[] the_sfx = new SoundResource[(int)eSfx.SND_MAX];
 		private static BgmResource[] the_bgm = new BgmResource[4];
 
 		// init
@@ -95,7 +95,7 @@ namespace Rebel
 			StopSound();
 
 			// clear sfx
-			for(int i=0;i<40;i++)
+			for(int i=0;i<(int)eSfx.SND_MAX;i++)
 			{
 				SoundResource sfx = the_sfx[i];
 				if (sfx != null)
@@ -139,44 +139,44 @@ namespace Rebel
 			// use a random one of the specific sfx
 			switch (key)
 			{
-			// Each of these keys is swapped for a slot from Defs.RANDOM_RANGE(33, 40), truncated
-			// to an integer. All these events share one pool of sounds, so the key passed in only
+			// Each of these keys is swapped for a slot from PRISON_BYEBYE up to SND_MAX, picked by
+			// Defs.RANDOM_RANGE and truncated to an integer. All these events share one pool of sounds, so the key passed in only
 			// decides that a pick happens.
 			case eSfx.PRISON_BYEBYE:
-				key = (eSfx)(int)Defs.RANDOM_RANGE(33.0f,40.0f);
+				key = (eSfx)(int)Defs.RANDOM_RANGE((float)eSfx.PRISON_BYEBYE,(float)eSfx.SND_MAX);
 				break;
 			case eSfx.BLOCK_BYEBYE:
-				key = (eSfx)(int)Defs.RANDOM_RANGE(33.0f,40.0f);
+				key = (eSfx)(int)Defs.RANDOM_RANGE((float)eSfx.PRISON_BYEBYE,(float)eSfx.SND_MAX);
 				break;
 			case eSfx.JEEP_BYEBYE:
-				key = (eSfx)(int)Defs.RANDOM_RANGE(33.0f,40.0f);
+				key = (eSfx)(int)Defs.RANDOM_RANGE((float)eSfx.PRISON_BYEBYE,(float)eSfx.SND_MAX);
 				break;
 			case eSfx.TURRET_BYEBYE:
-				key = (eSfx)(int)Defs.RANDOM_RANGE(33.0f,40.0f);
+				key = (eSfx)(int)Defs.RANDOM_RANGE((float)eSfx.PRISON_BYEBYE,(float)eSfx.SND_MAX);
 				break;
 			case eSfx.TANK_BYEBYE:
-				key = (eSfx)(int)Defs.RANDOM_RANGE(33.0f,40.0f);
+				key = (eSfx)(int)Defs.RANDOM_RANGE((float)eSfx.PRISON_BYEBYE,(float)eSfx.SND_MAX);
 				break;
 			case eSfx.HELI_BYEBYE:
-				key = (eSfx)(int)Defs.RANDOM_RANGE(33.0f,40.0f);
+				key = (eSfx)(int)Defs.RANDOM_RANGE((float)eSfx.PRISON_BYEBYE,(float)eSfx.SND_MAX);
 				break;
 			case eSfx.PLANE_BYEBYE:
-				key = (eSfx)(int)Defs.RANDOM_RANGE(33.0f,40.0f);
+				key = (eSfx)(int)Defs.RANDOM_RANGE((float)eSfx.PRISON_BYEBYE,(float)eSfx.SND_MAX);
 				break;
 
-			// Turret slots 22 to 24 are stopped before one is picked, so only one turret shot
-			// sounds at a time; tank fire does the same with slots 25 to 27.
+			// The three turret fire slots are stopped before one is picked, so only one turret
+			// shot sounds at a time; tank fire does the same with its three slots.
 			case eSfx.TURRET_FIRE:
-				StopSound (22);
-				StopSound (23);
-				StopSound (24);
-				key = (eSfx)(int)Defs.RANDOM_RANGE(22.0f,25.0f);
+				StopSound ((int)eSfx.TURRET_FIRE);
+				StopSound ((int)eSfx.TURRET_FIRE_A);
+				StopSound ((int)eSfx.TURRET_FIRE_B);
+				key = (eSfx)(int)Defs.RANDOM_RANGE((float)eSfx.TURRET_FIRE,(float)eSfx.TANK_FIRE);
 				break;
 			case eSfx.TANK_FIRE:
-				StopSound (25);
-				StopSound (26);
-				StopSound (27);
-				key = (eSfx)(int)Defs.RANDOM_RANGE(25.0f,28.0f);
+				StopSound ((int)eSfx.TANK_FIRE);
+				StopSound ((int)eSfx.TANK_FIRE_A);
+				StopSound ((int)eSfx.TANK_FIRE_B);
+				key = (eSfx)(int)Defs.RANDOM_RANGE((float)eSfx.TANK_FIRE,(float)eSfx.HELI_FIRE);
 				break;
 			// These keys play as given; listing them here changes nothing.
 			case eSfx.TANK_FIRE_A:
@@ -215,7 +215,7 @@ namespace Rebel
 		public static void StopSound()
 		{
 			// stop all sfx
-			for(int i=0;i<40;i++)
+			for(int i=0;i<(int)eSfx.SND_MAX;i++)
 			{
 				SoundResource sfx = the_sfx[i];
 				if (sfx != null)

@@ -32,7 +32,7 @@ namespace Rebel
 				thebullets[i] = new bullet();
 			}
 
-			for( int i = 0; i < 16; i++ )
+			for( int i = 0; i < mikebulletbits.MAX_BULLET_DEFS; i++ )
 			{
 				mikebulletbits.the_bullet_defs[i] = new bulletdef();
 			}

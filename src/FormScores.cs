@@ -42,7 +42,7 @@ namespace Rebel {
 	public class scores
 	{
 		const int MAX_SCORES = 100;
-		public const int MAX_ITEMS = 39;
+		public const int MAX_ITEMS = (int)TankDefs.MAX;
 		public const int BEST_SCORES = 6;
 
 		private static scoreitem[] thescores = new scoreitem[MAX_SCORES];

@@ -15,7 +15,7 @@ namespace Rebel
 		public static Vector3 cameraRotation;
 		public static Vector4[] clipPlanes = new Vector4[4];
 
-		private static BasicModel[] models = new BasicModel[102]; //array of all models
+		private static BasicModel[] models = new BasicModel[(int)ModelDefs.MAX]; //array of all models
 
 		public static Texture[] costumes = new Texture[8]; //costume textures
 
@@ -28,7 +28,7 @@ namespace Rebel
 		public GameData()
 		{
 			texturesContainer = new BasicTextureContainer();
-			for (int i=0;i<102;i++)
+			for (int i=0;i<(int)ModelDefs.MAX;i++)
 			{
 				models[i]=null;
 			}
@@ -52,128 +52,128 @@ namespace Rebel
 
 		public void Init() //init all models
 		{
-			models[25] = new BasicModel("/Application/data/island_01.mdx", 0, texturesContainer);
-			models[26] = new BasicModel("/Application/data/island_01_sea.mdx", 0, texturesContainer);
-			models[27] = new BasicModel("/Application/data/island_02.mdx", 0, texturesContainer);
-			models[28] = new BasicModel("/Application/data/island_03.mdx", 0, texturesContainer);
-			models[29] = new BasicModel("/Application/data/island_03_sea.mdx", 0, texturesContainer);
-			models[30] = new BasicModel("/Application/data/logo.mdx", 0, texturesContainer);
-			models[31] = new BasicModel("/Application/data/frontend_floor.mdx", 0, texturesContainer);
-			models[32] = new BasicModel("/Application/data/logo_shadow.mdx", 0, texturesContainer);
-			models[33] = new BasicModel("/Application/data/tree_01.mdx", 0, texturesContainer);
-			models[34] = new BasicModel("/Application/data/tree_01_shadow.mdx", 0, texturesContainer);
-			models[35] = new BasicModel("/Application/data/tree_02.mdx", 0, texturesContainer);
-			models[36] = new BasicModel("/Application/data/tree_03.mdx", 0, texturesContainer);
-			models[37] = new BasicModel("/Application/data/tree_04.mdx", 0, texturesContainer);
-			models[38] = new BasicModel("/Application/data/rock_01.mdx", 0, texturesContainer);
-			models[39] = new BasicModel("/Application/data/rock_01_shadow.mdx", 0, texturesContainer);
-			models[40] = new BasicModel("/Application/data/rock_02.mdx", 0, texturesContainer);
-			models[41] = new BasicModel("/Application/data/rock_02_shadow.mdx", 0, texturesContainer);
-			models[42] = new BasicModel("/Application/data/rock_03.mdx", 0, texturesContainer);
-			models[43] = new BasicModel("/Application/data/rock_03_shadow.mdx", 0, texturesContainer);
-			models[44] = new BasicModel("/Application/data/rock_04.mdx", 0, texturesContainer);
-			models[45] = new BasicModel("/Application/data/rock_04_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ISLAND_01] = new BasicModel("/Application/data/island_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.SEA_WAVES_01] = new BasicModel("/Application/data/island_01_sea.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ISLAND_02] = new BasicModel("/Application/data/island_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ISLAND_03] = new BasicModel("/Application/data/island_03.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.SEA_WAVES_03] = new BasicModel("/Application/data/island_03_sea.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.LOGO_01] = new BasicModel("/Application/data/logo.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.LOGO_01_FLOOR] = new BasicModel("/Application/data/frontend_floor.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.LOGO_01_SHADOW] = new BasicModel("/Application/data/logo_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TREE_01] = new BasicModel("/Application/data/tree_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TREE_01_SHADOW] = new BasicModel("/Application/data/tree_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TREE_02] = new BasicModel("/Application/data/tree_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TREE_03] = new BasicModel("/Application/data/tree_03.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TREE_04] = new BasicModel("/Application/data/tree_04.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ROCK_01] = new BasicModel("/Application/data/rock_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ROCK_01_SHADOW] = new BasicModel("/Application/data/rock_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ROCK_02] = new BasicModel("/Application/data/rock_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ROCK_02_SHADOW] = new BasicModel("/Application/data/rock_02_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ROCK_03] = new BasicModel("/Application/data/rock_03.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ROCK_03_SHADOW] = new BasicModel("/Application/data/rock_03_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ROCK_04] = new BasicModel("/Application/data/rock_04.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.ROCK_04_SHADOW] = new BasicModel("/Application/data/rock_04_shadow.mdx", 0, texturesContainer);
 
-			models[15] = new BasicModel("/Application/data/debris_cube_01.mdx", 0, texturesContainer);
-			models[16] = new BasicModel("/Application/data/debris_cube_02.mdx", 0, texturesContainer);
-			models[17] = new BasicModel("/Application/data/exp_dome_01.mdx", 0, texturesContainer);
-			models[18] = new BasicModel("/Application/data/exp_glow_01.mdx", 0, texturesContainer);
-			models[19] = new BasicModel("/Application/data/exp_dome_02.mdx", 0, texturesContainer);
-			models[20] = new BasicModel("/Application/data/exp_glow_02.mdx", 0, texturesContainer);
-			models[21] = new BasicModel("/Application/data/toxic_puddle.mdx", 0, texturesContainer);
-			models[22] = new BasicModel("/Application/data/toxic_particle.mdx", 0, texturesContainer);
-			models[23] = new BasicModel("/Application/data/exp_dome_toxic.mdx", 0, texturesContainer);
-			models[24] = new BasicModel("/Application/data/exp_glow_toxic.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.DEBRIS_01] = new BasicModel("/Application/data/debris_cube_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.DEBRIS_02] = new BasicModel("/Application/data/debris_cube_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.EXPLOSION_01] = new BasicModel("/Application/data/exp_dome_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.EXPLOSION_01_GLOW] = new BasicModel("/Application/data/exp_glow_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.EXPLOSION_02] = new BasicModel("/Application/data/exp_dome_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.EXPLOSION_02_GLOW] = new BasicModel("/Application/data/exp_glow_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TOXIC_01] = new BasicModel("/Application/data/toxic_puddle.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TOXIC_DEBRIS_01] = new BasicModel("/Application/data/toxic_particle.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TOXIC_EXPLOSION_01] = new BasicModel("/Application/data/exp_dome_toxic.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TOXIC_EXPLOSION_01_GLOW] = new BasicModel("/Application/data/exp_glow_toxic.mdx", 0, texturesContainer);
 
-			models[4] = new BasicModel("/Application/data/bullet_01.mdx", 0, texturesContainer);
-			models[5] = new BasicModel("/Application/data/bullet_shadow_01.mdx", 0, texturesContainer);
-			models[6] = new BasicModel("/Application/data/bullet_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BULLET_01] = new BasicModel("/Application/data/bullet_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BULLET_01_SHADOW] = new BasicModel("/Application/data/bullet_shadow_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BULLET_02] = new BasicModel("/Application/data/bullet_02.mdx", 0, texturesContainer);
 
-			models[12] = new BasicModel("/Application/data/bomb_01.mdx", 0, texturesContainer);
-			models[13] = new BasicModel("/Application/data/bomb_01_shadow.mdx", 0, texturesContainer);
-			models[14] = new BasicModel("/Application/data/bomb_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BOMB_01] = new BasicModel("/Application/data/bomb_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BOMB_01_SHADOW] = new BasicModel("/Application/data/bomb_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BOMB_02] = new BasicModel("/Application/data/bomb_02.mdx", 0, texturesContainer);
 
-			models[7] = new BasicModel("/Application/data/missile_01_body.mdx", 0, texturesContainer);
-			models[8] = new BasicModel("/Application/data/missile_01_flame.mdx", 0, texturesContainer);
-			models[9] = new BasicModel("/Application/data/heli_01_shadow.mdx", 0, texturesContainer);
-			models[10] = new BasicModel("/Application/data/missile_02_body.mdx", 0, texturesContainer);
-			models[11] = new BasicModel("/Application/data/missile_02_flame.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.MISSILE_01_BODY] = new BasicModel("/Application/data/missile_01_body.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.MISSILE_01_FLAME] = new BasicModel("/Application/data/missile_01_flame.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.MISSILE_01_SHADOW] = new BasicModel("/Application/data/heli_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.MISSILE_02_BODY] = new BasicModel("/Application/data/missile_02_body.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.MISSILE_02_FLAME] = new BasicModel("/Application/data/missile_02_flame.mdx", 0, texturesContainer);
 
 			
 
-			models[46] = new BasicModel("/Application/data/gem_01.mdx", 0, texturesContainer);
-			models[47] = new BasicModel("/Application/data/gem_02.mdx", 0, texturesContainer);
-			models[48] = new BasicModel("/Application/data/gem_03.mdx", 0, texturesContainer);
-			models[49] = new BasicModel("/Application/data/gem_04.mdx", 0, texturesContainer);
-			models[50] = new BasicModel("/Application/data/gem_05.mdx", 0, texturesContainer);
-			models[51] = new BasicModel("/Application/data/gem_glow_01.mdx", 0, texturesContainer);
-			models[52] = new BasicModel("/Application/data/gem_debris.mdx", 0, texturesContainer);
-			models[53] = new BasicModel("/Application/data/gem_pickup.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BONUS_GEM_01] = new BasicModel("/Application/data/gem_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BONUS_GEM_02] = new BasicModel("/Application/data/gem_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BONUS_GEM_03] = new BasicModel("/Application/data/gem_03.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BONUS_GEM_04] = new BasicModel("/Application/data/gem_04.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BONUS_GEM_05] = new BasicModel("/Application/data/gem_05.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BONUS_GEM_01_GLOW] = new BasicModel("/Application/data/gem_glow_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BONUS_GEM_01_DEBRIS] = new BasicModel("/Application/data/gem_debris.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BONUS_GEM_01_EXP] = new BasicModel("/Application/data/gem_pickup.mdx", 0, texturesContainer);
 
-			models[54] = new BasicModel("/Application/data/prison.mdx", 0, texturesContainer);
-			models[55] = new BasicModel("/Application/data/prison_shadow.mdx", 0, texturesContainer);
-			models[56] = new BasicModel("/Application/data/prison_wall.mdx", 0, texturesContainer);
-			models[57] = new BasicModel("/Application/data/prison_wall_shadow.mdx", 0, texturesContainer);
-			models[58] = new BasicModel("/Application/data/prison_debris.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PRISON_01] = new BasicModel("/Application/data/prison.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PRISON_01_SHADOW] = new BasicModel("/Application/data/prison_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PRISON_WALL_01] = new BasicModel("/Application/data/prison_wall.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PRISON_WALL_01_SHADOW] = new BasicModel("/Application/data/prison_wall_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PRISON_01_DEBRIS] = new BasicModel("/Application/data/prison_debris.mdx", 0, texturesContainer);
 
-			models[59] = new BasicModel("/Application/data/crate_01.mdx", 0, texturesContainer);
-			models[60] = new BasicModel("/Application/data/crate_01_shadow.mdx", 0, texturesContainer);
-			models[61] = new BasicModel("/Application/data/crate_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.CRATE_01] = new BasicModel("/Application/data/crate_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.CRATE_01_SHADOW] = new BasicModel("/Application/data/crate_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.CRATE_02] = new BasicModel("/Application/data/crate_02.mdx", 0, texturesContainer);
 
-			models[62] = new BasicModel("/Application/data/flag_01.mdx", 0, texturesContainer);
-			models[63] = new BasicModel("/Application/data/flag_01_glow.mdx", 0, texturesContainer);
-			models[64] = new BasicModel("/Application/data/flag_01_shadow.mdx", 0, texturesContainer);
-			models[65] = new BasicModel("/Application/data/flag_02.mdx", 0, texturesContainer);
-			models[66] = new BasicModel("/Application/data/flag_02_glow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.FLAG_01] = new BasicModel("/Application/data/flag_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.FLAG_01_GLOW] = new BasicModel("/Application/data/flag_01_glow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.FLAG_01_SHADOW] = new BasicModel("/Application/data/flag_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.FLAG_02] = new BasicModel("/Application/data/flag_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.FLAG_02_GLOW] = new BasicModel("/Application/data/flag_02_glow.mdx", 0, texturesContainer);
 
-			models[67] = new BasicModel("/Application/data/block_01.mdx", 0, texturesContainer);
-			models[68] = new BasicModel("/Application/data/block_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BLOCK_01] = new BasicModel("/Application/data/block_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BLOCK_01_SHADOW] = new BasicModel("/Application/data/block_01_shadow.mdx", 0, texturesContainer);
 
-			models[69] = new BasicModel("/Application/data/tank_01_base.mdx", 0, texturesContainer);
-			models[70] = new BasicModel("/Application/data/tank_01_turret.mdx", 0, texturesContainer);
-			models[71] = new BasicModel("/Application/data/tank_01_shadow.mdx", 0, texturesContainer);
-			models[72] = new BasicModel("/Application/data/tank_02_base.mdx", 0, texturesContainer);
-			models[73] = new BasicModel("/Application/data/tank_02_turret.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TANK_01_BASE] = new BasicModel("/Application/data/tank_01_base.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TANK_01_TURRET] = new BasicModel("/Application/data/tank_01_turret.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TANK_01_SHADOW] = new BasicModel("/Application/data/tank_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TANK_02_BASE] = new BasicModel("/Application/data/tank_02_base.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TANK_02_TURRET] = new BasicModel("/Application/data/tank_02_turret.mdx", 0, texturesContainer);
 
-			models[74] = new BasicModel("/Application/data/turret_01_base.mdx", 0, texturesContainer);
-			models[75] = new BasicModel("/Application/data/turret_01_turret.mdx", 0, texturesContainer);
-			models[76] = new BasicModel("/Application/data/turret_01_shadow.mdx", 0, texturesContainer);
-			models[77] = new BasicModel("/Application/data/turret_02_base.mdx", 0, texturesContainer);
-			models[78] = new BasicModel("/Application/data/turret_02_turret.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TURRET_01_BASE] = new BasicModel("/Application/data/turret_01_base.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TURRET_01_TURRET] = new BasicModel("/Application/data/turret_01_turret.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TURRET_01_SHADOW] = new BasicModel("/Application/data/turret_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TURRET_02_BASE] = new BasicModel("/Application/data/turret_02_base.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TURRET_02_TURRET] = new BasicModel("/Application/data/turret_02_turret.mdx", 0, texturesContainer);
 
-			models[79] = new BasicModel("/Application/data/heli_01_body.mdx", 0, texturesContainer);
-			models[80] = new BasicModel("/Application/data/heli_01_blades.mdx", 0, texturesContainer);
-			models[81] = new BasicModel("/Application/data/heli_01_shadow.mdx", 0, texturesContainer);
-			models[82] = new BasicModel("/Application/data/heli_02_body.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.HELI_01_BODY] = new BasicModel("/Application/data/heli_01_body.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.HELI_01_BLADES] = new BasicModel("/Application/data/heli_01_blades.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.HELI_01_SHADOW] = new BasicModel("/Application/data/heli_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.HELI_02_BODY] = new BasicModel("/Application/data/heli_02_body.mdx", 0, texturesContainer);
 
-			models[83] = new BasicModel("/Application/data/jeep_01_body.mdx", 0, texturesContainer);
-			models[84] = new BasicModel("/Application/data/jeep_01_shadow.mdx", 0, texturesContainer);
-			models[85] = new BasicModel("/Application/data/jeep_02_body.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.JEEP_01_BASE] = new BasicModel("/Application/data/jeep_01_body.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.JEEP_01_SHADOW] = new BasicModel("/Application/data/jeep_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.JEEP_02_BASE] = new BasicModel("/Application/data/jeep_02_body.mdx", 0, texturesContainer);
 			
-			models[86] = new BasicModel("/Application/data/bomber_01.mdx", 0, texturesContainer);
-			models[87] = new BasicModel("/Application/data/bomber_01_exaust.mdx", 0, texturesContainer);
-			models[88] = new BasicModel("/Application/data/bomb_target_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PLANE_01_BASE] = new BasicModel("/Application/data/bomber_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PLANE_01_BLADES] = new BasicModel("/Application/data/bomber_01_exaust.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PLANE_01_TARGET] = new BasicModel("/Application/data/bomb_target_01.mdx", 0, texturesContainer);
 
-			models[89] = new BasicModel("/Application/data/heli_01_shadow.mdx", 0, texturesContainer);
-			models[90] = new BasicModel("/Application/data/bomber_02.mdx", 0, texturesContainer);
-			models[91] = new BasicModel("/Application/data/bomber_02_exaust.mdx", 0, texturesContainer);
-			models[92] = new BasicModel("/Application/data/bomb_target_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PLANE_01_SHADOW] = new BasicModel("/Application/data/heli_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PLANE_02_BASE] = new BasicModel("/Application/data/bomber_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PLANE_02_BLADES] = new BasicModel("/Application/data/bomber_02_exaust.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.PLANE_02_TARGET] = new BasicModel("/Application/data/bomb_target_02.mdx", 0, texturesContainer);
 
-			models[93] = new BasicModel("/Application/data/buggy_01.mdx", 0, texturesContainer);
-			models[94] = new BasicModel("/Application/data/buggy_01_shadow.mdx", 0, texturesContainer);
-			models[95] = new BasicModel("/Application/data/buggy_02.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BUGGY_01_BASE] = new BasicModel("/Application/data/buggy_01.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BUGGY_01_SHADOW] = new BasicModel("/Application/data/buggy_01_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.BUGGY_02_BASE] = new BasicModel("/Application/data/buggy_02.mdx", 0, texturesContainer);
 
-			models[96] = new BasicModel("/Application/data/fattank_01_base.mdx", 0, texturesContainer);
-			models[97] = new BasicModel("/Application/data/fattank_01_turret.mdx", 0, texturesContainer);
-			models[98] = new BasicModel("/Application/data/fattank_02_base.mdx", 0, texturesContainer);
-			models[99] = new BasicModel("/Application/data/fattank_02_turret.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.FAT_TANK_01_BASE] = new BasicModel("/Application/data/fattank_01_base.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.FAT_TANK_01_TURRET] = new BasicModel("/Application/data/fattank_01_turret.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.FAT_TANK_02_BASE] = new BasicModel("/Application/data/fattank_02_base.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.FAT_TANK_02_TURRET] = new BasicModel("/Application/data/fattank_02_turret.mdx", 0, texturesContainer);
 
-			models[100] = new BasicModel("/Application/data/turret_shield.mdx", 0, texturesContainer);
-			models[101] = new BasicModel("/Application/data/turret_shield_shadow.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TURRET_SHIELD] = new BasicModel("/Application/data/turret_shield.mdx", 0, texturesContainer);
+			models[(int)ModelDefs.TURRET_SHIELD_SHADOW] = new BasicModel("/Application/data/turret_shield_shadow.mdx", 0, texturesContainer);
 
-			models[1] = new BasicModel("/Application/data/rebel_01.mdx", 0, texturesContainer); //rebel
-			models[2] = new BasicModel("/Application/data/rebel_01_shadow.mdx", 0, texturesContainer); //rebel shadow
-			models[3] = new BasicModel("/Application/data/rebel_decoy.mdx", 0, texturesContainer); //rebel decoy
+			models[(int)ModelDefs.PLAYER_01] = new BasicModel("/Application/data/rebel_01.mdx", 0, texturesContainer); //rebel
+			models[(int)ModelDefs.PLAYER_01_SHADOW] = new BasicModel("/Application/data/rebel_01_shadow.mdx", 0, texturesContainer); //rebel shadow
+			models[(int)ModelDefs.DECOY_01] = new BasicModel("/Application/data/rebel_decoy.mdx", 0, texturesContainer); //rebel decoy
 
 			costumes[0]=texturesContainer.Find("C:\\Work\\rebelrebel\\data\\rebel_01_bake.png");
 
@@ -192,7 +192,7 @@ namespace Rebel
 
 			mikeanimbits.InitAnimDefs();
 
-			for (int n=0;n<102;n++)
+			for (int n=0;n<(int)ModelDefs.MAX;n++)
 			{
 				BasicModel m=models[n];
 				if (m!=null)
@@ -462,7 +462,7 @@ namespace Rebel
 					anim_frame=m.Motions[motion_id].Frame;
 				}		
 
-				if (which==26 ||which==29)//Is water
+				if (which==(int)ModelDefs.SEA_WAVES_01 ||which==(int)ModelDefs.SEA_WAVES_03)//Is water
 				{
 					int temp=(int)water_scroll&15;
 					float x=((float)temp)/16.0f;
@@ -473,7 +473,7 @@ namespace Rebel
 				m.Update();
 				m.Draw(SceneTitle.graphics, program);
 
-				if (which==26 ||which==29)//Is water
+				if (which==(int)ModelDefs.SEA_WAVES_01 ||which==(int)ModelDefs.SEA_WAVES_03)//Is water
 				{
 					parameters.SetTexCoordOffset(0, 0.0f, 0.0f, 1.0f, 1.0f);
 				}
@@ -498,7 +498,7 @@ namespace Rebel
 		public void Dispose()
 		{
 
-			for (int q=0;q<102;q++)
+			for (int q=0;q<(int)ModelDefs.MAX;q++)
 			{
 				if (models[q]!=null)
 				{

@@ -67,7 +67,7 @@ namespace Rebel
 			my_posn = Vector3.Zero;
 			decoy_posn = Vector3.Zero;
 			scale = 1.0f;
-			collision_radius = 0.4f;
+			collision_radius = miketankbits.PLAYER_COLLISION_RADIUS;
 			
 			anim_num = 0;
 			for( i = 0; i < 4; i++ )
@@ -87,7 +87,7 @@ namespace Rebel
 			draw_player = false;
 			
 			alternate = 0;
-			speeder = 3.0f;
+			speeder = miketankbits.PLAYER_BASE_ACCN;
 			
 			// Example: SPEED_PARTIAL and SPEED_TURBO in the first three slots give speeder 3 + 0.5
 			// + 2 = 5.5.
@@ -97,13 +97,13 @@ namespace Rebel
 				switch( SceneTitle.selected_power_ups[i] )
 				{
 					case (int)PowerupDefs.SPEED_PARTIAL:
-						speeder += 0.5f;
+						speeder += miketankbits.PLAYER_ACCN_1;
 						break;
 					case (int)PowerupDefs.SPEED_FULL:
-						speeder += 1.0f;
+						speeder += miketankbits.PLAYER_ACCN_2;
 						break;
 					case (int)PowerupDefs.SPEED_TURBO:
-						speeder += 2.0f;
+						speeder += miketankbits.PLAYER_ACCN_3;
 						break;
 				}
 			}
@@ -121,53 +121,53 @@ namespace Rebel
 				switch( SceneTitle.selected_power_ups[slot_id] )
 				{
 					case (int)PowerupDefs.INVULNERABLE_QUARTER:
-						tanks.SpawnGem( 3, 1 );
-						max_recharge[slot_id] = 30;
+						tanks.SpawnGem( miketankbits.GEM_COUNT_1, 1 );
+						max_recharge[slot_id] = miketankbits.GEM_RECHARGE_TIME_1;
 						trigger_powerup = 2;
 						break;
 					case (int)PowerupDefs.INVULNERABLE_HALF:
-						tanks.SpawnGem( 5, 1 );
-						max_recharge[slot_id] = 25.0f;
+						tanks.SpawnGem( miketankbits.GEM_COUNT_2, 1 );
+						max_recharge[slot_id] = miketankbits.GEM_RECHARGE_TIME_2;
 						trigger_powerup = 2;
 						break;
 					case (int)PowerupDefs.INVULNERABLE_FULL:
-						tanks.SpawnGem( 7, 1 );
-						max_recharge[slot_id] = 20.0f;
+						tanks.SpawnGem( miketankbits.GEM_COUNT_3, 1 );
+						max_recharge[slot_id] = miketankbits.GEM_RECHARGE_TIME_3;
 						trigger_powerup = 2;
 						break;
 						
 					case (int)PowerupDefs.STOP_QUARTER:
-						slowdown_timer += 3.0f;
-						max_recharge[slot_id] = 30.0f;
+						slowdown_timer += miketankbits.SLOWDOWN_TIME_1;
+						max_recharge[slot_id] = miketankbits.SLOWDOWN_RECHARGE_TIME_1;
 						trigger_powerup = 3;
 						break;
 					case (int)PowerupDefs.STOP_HALF:
-						slowdown_timer += 4.0f;
-						max_recharge[slot_id] = 25.0f;
+						slowdown_timer += miketankbits.SLOWDOWN_TIME_2;
+						max_recharge[slot_id] = miketankbits.SLOWDOWN_RECHARGE_TIME_2;
 						trigger_powerup = 3;
 						break;
 					case (int)PowerupDefs.STOP_FULL:
-						slowdown_timer += 5.0f;
-						max_recharge[slot_id] = 20.0f;
+						slowdown_timer += miketankbits.SLOWDOWN_TIME_3;
+						max_recharge[slot_id] = miketankbits.SLOWDOWN_RECHARGE_TIME_3;
 						trigger_powerup = 3;
 						break;
 						
 					case (int)PowerupDefs.DECOY_QUARTER:
-						decoy_timer += 3.0f;
+						decoy_timer += miketankbits.DECOY_TIME_1;
 						decoy_blink_timer = 2.0f;
-						max_recharge[slot_id] = 30.0f;
+						max_recharge[slot_id] = miketankbits.DECOY_RECHARGE_TIME_1;
 						trigger_powerup = 1;
 						break;
 					case (int)PowerupDefs.DECOY_HALF:
-						decoy_timer += 4.0f;
+						decoy_timer += miketankbits.DECOY_TIME_2;
 						decoy_blink_timer = 2.0f;
-						max_recharge[slot_id] = 25.0f;
+						max_recharge[slot_id] = miketankbits.DECOY_RECHARGE_TIME_2;
 						trigger_powerup = 1;
 						break;
 					case (int)PowerupDefs.DECOY_FULL:
-						decoy_timer += 5.0f;
+						decoy_timer += miketankbits.DECOY_TIME_3;
 						decoy_blink_timer = 2.0f;
-						max_recharge[slot_id] = 20.0f;
+						max_recharge[slot_id] = miketankbits.DECOY_RECHARGE_TIME_3;
 						trigger_powerup = 1;
 						break;
 
@@ -240,13 +240,13 @@ namespace Rebel
 				switch( shield_amount )
 				{
 					case 3:
-						max_recharge[shield_index] = 20.0f;
+						max_recharge[shield_index] = miketankbits.ARMOUR_RECHARGE_TIME_3;
 						break;
 					case 2:
-						max_recharge[shield_index] = 25.0f;
+						max_recharge[shield_index] = miketankbits.ARMOUR_RECHARGE_TIME_2;
 						break;
 					default:
-						max_recharge[shield_index] = 30.0f;
+						max_recharge[shield_index] = miketankbits.ARMOUR_RECHARGE_TIME_1;
 						break;
 				}
 				
@@ -259,7 +259,7 @@ namespace Rebel
 				debris.Explosion( my_posn, ExplosionDefs.PLAYER_01 );
 				debris.Trigger( my_posn, DebrisDefs.PLAYER_01 );
 					
-				invincible_timer = 3.0f;
+				invincible_timer = miketankbits.PLAYER_INVINCIBLE_TIME;
 				// Blinking starts at 2 while invincibility lasts 3 seconds, so the player is first
 				// hidden after 0.75 seconds at the starting rate of 2 per second.
 				invincible_blink_timer = invincible_timer-1.0f;
@@ -420,7 +420,7 @@ namespace Rebel
 			
 			
 			// look at decaying our velocity , then adding our accn
-			velocity*=0.75f;
+			velocity*=miketankbits.PLAYER_INERTIA;
 			
 			float	magsqrd = accn.LengthSquared();
 			if( magsqrd > 1 )

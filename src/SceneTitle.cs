@@ -695,20 +695,20 @@ namespace Rebel
             theSprites[(int)eSprites.HUD_SLOT_3] = Graphics2D.AddSprite(new Sprite(atlas_image, 0, 128, 64, 64, x1+160, its_y, (int)eGameState.PLAYING_PAGE));
 
             x1 = graphics.Screen.Width / 2;
-            theSprites[(int)eSprites.HUD_POWERUP_USE_TEXT] = Graphics2D.AddSprite(etext.POWERUP_USE_IN_GAME, 0xffffffff, my_font, x1, its_y-30, 0,-1);
+            theSprites[(int)eSprites.HUD_POWERUP_USE_TEXT] = Graphics2D.AddSprite(etext.POWERUP_USE_IN_GAME, 0xffffffff, my_font, x1, its_y-30, (int)eGameState.FONT_NUMBERS,-1);
 
             for (i = 0; i < 14; i++)
             {
-                theSprites[(int)eSprites.HUD_CHARGE_00 + i] = Graphics2D.AddSprite(new Sprite(atlas_image, i*64, 256, 64, 64, 0, its_y, 0));
+                theSprites[(int)eSprites.HUD_CHARGE_00 + i] = Graphics2D.AddSprite(new Sprite(atlas_image, i*64, 256, 64, 64, 0, its_y, (int)eGameState.FONT_NUMBERS));
             }
-            theSprites[(int)eSprites.POWERUP_CANT_BUY] = Graphics2D.AddSprite(new Sprite(atlas_image, 384, 192, 64, 64, 0, 0, 0));
-            theSprites[(int)eSprites.POWERUP_CAN_BUY] = Graphics2D.AddSprite(new Sprite(atlas_image, 448, 192, 64, 64, 0, 0, 0));
-            theSprites[(int)eSprites.STASH_LIGHT] = Graphics2D.AddSprite(new Sprite(atlas_image, 832, 320, 192, 192, 0, 0, 0));
-            theSprites[(int)eSprites.SLOT_LIGHT] = Graphics2D.AddSprite(new Sprite(atlas_image, 640, 320, 192, 192, 0, 0, 0));
+            theSprites[(int)eSprites.POWERUP_CANT_BUY] = Graphics2D.AddSprite(new Sprite(atlas_image, 384, 192, 64, 64, 0, 0, (int)eGameState.FONT_NUMBERS));
+            theSprites[(int)eSprites.POWERUP_CAN_BUY] = Graphics2D.AddSprite(new Sprite(atlas_image, 448, 192, 64, 64, 0, 0, (int)eGameState.FONT_NUMBERS));
+            theSprites[(int)eSprites.STASH_LIGHT] = Graphics2D.AddSprite(new Sprite(atlas_image, 832, 320, 192, 192, 0, 0, (int)eGameState.FONT_NUMBERS));
+            theSprites[(int)eSprites.SLOT_LIGHT] = Graphics2D.AddSprite(new Sprite(atlas_image, 640, 320, 192, 192, 0, 0, (int)eGameState.FONT_NUMBERS));
 
             for (i = 0; i < 10; i++)
             {
-                theSprites[(int)eSprites.Z0 + i] = Graphics2D.AddSprite(new Sprite(atlas_image, 384 + i * 64, 960, 64, 64, 0, 0, 0));
+                theSprites[(int)eSprites.Z0 + i] = Graphics2D.AddSprite(new Sprite(atlas_image, 384 + i * 64, 960, 64, 64, 0, 0, (int)eGameState.FONT_NUMBERS));
             }
 
         }
@@ -816,21 +816,21 @@ namespace Rebel
                     gameMode = eGameMode.SURVIVAL;
                     break;
             }
-            next_gem_time = 4;
+            next_gem_time = miketankbits.GEM_TIME_BASE;
 
             for (int i = 0; i < 3; i++)
             {
                 int pi = selected_power_ups[i];
                 switch (pi)
                 {
-                    case 7:
-                        next_gem_time -= 0.1f;
+                    case (int)PowerupDefs.INVULNERABLE_QUARTER:
+                        next_gem_time -= miketankbits.GEM_TIME_1;
                         break;
-                    case 8:
-                        next_gem_time -= 0.2f;
+                    case (int)PowerupDefs.INVULNERABLE_HALF:
+                        next_gem_time -= miketankbits.GEM_TIME_2;
                         break;
-                    case 9:
-                        next_gem_time -= 0.3f;
+                    case (int)PowerupDefs.INVULNERABLE_FULL:
+                        next_gem_time -= miketankbits.GEM_TIME_3;
                         break;
                 }
             }
@@ -946,13 +946,13 @@ namespace Rebel
             }
             for (int i = 0; i < 4; i++)
             {
-                scores.last_play_item_counts[1] += scores.last_play_item_counts[35 + i];
-                scores.last_play_item_counts[35 + i] = 0;
+                scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01] += scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_02 + i];
+                scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_02 + i] = 0;
             }
 
             score_bonus_gems = scores.the_score / 5000;
             time_bonus_gems = (int)(game_time - 1.7f) / 5;
-            total_bonus_gems = score_bonus_gems + time_bonus_gems + scores.last_play_item_counts[1];
+            total_bonus_gems = score_bonus_gems + time_bonus_gems + scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01];
 
             theScores.Clear();
         }
@@ -1008,7 +1008,7 @@ namespace Rebel
                                 }
 
 
-                                if ((curLevel[i].start_items.Length > 0) && ((int)curLevel[i].start_items[0] == 0))
+                                if ((curLevel[i].start_items.Length > 0) && (curLevel[i].start_items[0] == TankDefs.BLANK_LOOP))
                                 {
                                     wave_loop_f += 1.0f;
                                     wave_id = curLevel[i].total_items_cap - 1;
@@ -2001,20 +2001,20 @@ namespace Rebel
                                     break;
                                 case 2:
                                     theSprites[(int)eSprites.GAMEOVER_COLLECTED_TEXT].alpha = 1;
-                                    if (scores.last_play_item_counts[1] > 0)
+                                    if (scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01] > 0)
                                     {
                                         game_over_timer += dT;
                                         if (game_over_timer > 0.2f)
                                         {
                                             game_over_timer = 0;
-                                            if (scores.last_play_item_counts[1] > 10)
+                                            if (scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01] > 10)
                                             {
-                                                scores.last_play_item_counts[1] -= 5;
+                                                scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01] -= 5;
                                                 total_gems += 5;
                                             }
                                             else
                                             {
-                                                scores.last_play_item_counts[1]--;
+                                                scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01]--;
                                                 total_gems++;
                                             }
                                             AudioManager.PlaySound(eSfx.GEM_TO_STASH, false, 1.0f, 0.0f);
@@ -2126,10 +2126,10 @@ namespace Rebel
                             switch (newbutt)
                             {
                                 case eSprites.GAMEOVER_GO_BACK_BUTTON:
-                                    total_gems += scores.last_play_item_counts[1];
+                                    total_gems += scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01];
                                     total_gems += score_bonus_gems;
                                     total_gems += time_bonus_gems;
-                                    scores.last_play_item_counts[1] = 0;
+                                    scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01] = 0;
                                     score_bonus_gems = 0;
                                     time_bonus_gems = 0;
                                     theSaveGame.Save();
@@ -2166,7 +2166,7 @@ namespace Rebel
                                 switch (newbutt)
                                 {
                                     case eSprites.HUD_PAUSE:
-                                        AudioManager.StopSound(11);
+                                        AudioManager.StopSound((int)eSfx.AMBI_LOOP);
 
                                         gameState = eGameState.PAUSED_PAGE;
                                         fade_in_out = 2;
@@ -2189,7 +2189,7 @@ namespace Rebel
                         }
                         if (recaptured >= 2)
                         {
-                            AudioManager.StopSound(11);
+                            AudioManager.StopSound((int)eSfx.AMBI_LOOP);
                             theBullets.Clear();
 
                             stop_time += dT;
@@ -2434,7 +2434,7 @@ namespace Rebel
 						float f = 1.0f;
 						if ((v < 4) || (v > 6))
 						{
-							var sprite_number = 90;
+							var sprite_number = (int)eSprites.HUD_CHARGE_13;
 							if (v > 6)
 							{
 								sprite_number--;
@@ -2614,10 +2614,10 @@ namespace Rebel
                             case 0:
                                 break;
                             case 1:
-                                gg = scores.last_play_item_counts[1];
+                                gg = scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01];
                                 break;
                             case 2:
-                                gg = scores.last_play_item_counts[1];
+                                gg = scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01];
                                 break;
                             case 3:
                                 gg = score_bonus_gems;

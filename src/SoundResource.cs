@@ -46,7 +46,7 @@ namespace Rebel
 
 		/// <summary>
 		/// If the sound is already playing, check_playing true leaves it running and false stops it
-		/// so it plays again. Keys with an integer value of 18 or more get a new playback rate from
+		/// so it plays again. Keys from MENU_SELECT on get a new playback rate from
 		/// Defs.RANDOM_RANGE(0.8, 1.2) on each play; lower keys keep the player's existing rate.
 		/// </summary>
 		public void Play(eSfx key, bool check_playing = false, float volume = 1.0f, float pan = 0.0f)
@@ -66,7 +66,7 @@ namespace Rebel
 				soundPlayer.Volume = volume;
 				soundPlayer.Pan = pan;
 
-				if ((int)key >= 18)
+				if (key >= eSfx.MENU_SELECT)
 				{
 					soundPlayer.PlaybackRate = Defs.RANDOM_RANGE(0.8f,1.2f);
 				}

@@ -111,9 +111,9 @@ namespace Rebel
 			this.page_num = which_page;
 
 			// init for 0, 1 & 11 pages
-			if (page_num == 0 ||
-			    page_num == 11 ||
-				page_num == 1)
+			if (page_num == (int)eGameState.FONT_NUMBERS ||
+			    page_num == (int)eGameState.PLAYING_PAGE ||
+				page_num == (int)eGameState.LOADING_UP)
 			{
 				// Pages 0, 1 and 11 start fully faded in with no slide, so they draw in place at
 				// once.
@@ -289,8 +289,8 @@ namespace Rebel
 				this.page_num = which_page;
 
 				// init for 0 & 11 pages
-				if (page_num == 0 ||
-			    	page_num == 11)
+				if (page_num == (int)eGameState.FONT_NUMBERS ||
+			    	page_num == (int)eGameState.PLAYING_PAGE)
 				{
 					// Unlike the texture constructor, page 1 is not in this list, so text on page
 					// 1 starts at fader 0 and slides in.
@@ -322,7 +322,7 @@ namespace Rebel
 		{
 			// Page 0 sprites are left alone here, so their visibility and fader stay as the caller
 			// set them.
-			if (page_num == 0)
+			if (page_num == (int)eGameState.FONT_NUMBERS)
 			{
 				// affects random menu
 				return;
@@ -337,7 +337,7 @@ namespace Rebel
 				this.visible = true;
 
 				// page 0 & 11 used for game
-				if (page_num != 11)
+				if (page_num != (int)eGameState.PLAYING_PAGE)
 				{
 					// increment
 					fader += 0.06f;
@@ -354,7 +354,7 @@ namespace Rebel
 				// Off the current page, a visible sprite fades out by 0.06 per call and is hidden
 				// only once fader drops below 0, so it keeps drawing while it fades. Page 11
 				// sprites are hidden at once.
-				if (page_num != 11)
+				if (page_num != (int)eGameState.PLAYING_PAGE)
 				{
 					// sprite is not in the current page
 					if (visible == true)

@@ -160,7 +160,7 @@ public class bullet
 		
 				dist = pos_diff.X * pos_diff.X + pos_diff.Z * pos_diff.Z;
 				
-				radius = 0.4f + my_def.collision_radius;
+				radius = miketankbits.PLAYER_COLLISION_RADIUS + my_def.collision_radius;
 				
 				if (dist < (radius*radius))			// player has been got
 				{

@@ -8,7 +8,7 @@ namespace Rebel
 {
 	public class mikebulletbits
 	{
-		public static bulletdef[] the_bullet_defs = new bulletdef[16];
+		public static bulletdef[] the_bullet_defs = new bulletdef[MAX_BULLET_DEFS];
 		
 	public const int MAX_BULLET_DEFS = 16;
  
@@ -23,7 +23,7 @@ namespace Rebel
 		the_bullet_defs[ 5].Set(ModelDefs.MISSILE_01_BODY, ModelDefs.MISSILE_01_FLAME, ModelDefs.MISSILE_01_SHADOW, .65f, .5f, 50, 0.03f, 20.0f, 0.96f, 0.0f, ExplosionDefs.MISSILE_01, DebrisDefs.MISSILE_01, 0, 4.0f);
 		the_bullet_defs[ 6].Set(ModelDefs.MISSILE_02_BODY, ModelDefs.MISSILE_02_FLAME,               ExplosionDefs.MISSILE_02, DebrisDefs.MISSILE_02, the_bullet_defs[5]);
 					
-		the_bullet_defs[ 7].Set(ModelDefs.BOMB_01,  ModelDefs.BLANK, ModelDefs.BOMB_01_SHADOW, 1, 1.0f, 10, 0.1f,  -5.1f, 0.0f, 0.0f, ExplosionDefs.BOMB_01_TOXIC      , DebrisDefs.BOMB_01_TOXIC      , 32, 10.0f);
+		the_bullet_defs[ 7].Set(ModelDefs.BOMB_01,  ModelDefs.BLANK, ModelDefs.BOMB_01_SHADOW, 1, 1.0f, 10, 0.1f,  -5.1f, 0.0f, 0.0f, ExplosionDefs.BOMB_01_TOXIC      , DebrisDefs.BOMB_01_TOXIC      , (int)eSfx.BOMB_EXPLODE, 10.0f);
 		the_bullet_defs[ 8].Set(ModelDefs.BOMB_02,  ModelDefs.BLANK,                ExplosionDefs.BOMB_01_TOXIC      , DebrisDefs.BOMB_01_TOXIC      , the_bullet_defs[7]);
 
 	}

@@ -92,7 +92,7 @@ namespace Rebel {
                         BulletDefs.BLANK,
                         ExplosionDefs.BLOCK_01,
                         DebrisDefs.BLOCK_01,
-                        34,
+                        (int)eSfx.BLOCK_BYEBYE,
                         2f,         //smoke frame rate
                         2f,         //smoke life
                         10,
@@ -154,12 +154,12 @@ namespace Rebel {
                         0.25f,             //weapon timer 2
                         0.5f,
                         1f,
-                        22,
+                        (int)eSfx.TURRET_FIRE,
                         0,
                         BulletDefs.TURRET_01_BULLET,
                         ExplosionDefs.TURRET_01,
                         DebrisDefs.TURRET_01,
-                        36,
+                        (int)eSfx.TURRET_BYEBYE,
                         2f,         //smoke frame rate
                         2f,         //smoke life
                         10,
@@ -195,12 +195,12 @@ namespace Rebel {
                         0.5f,             //weapon timer 2
                         0f,
                         0f,
-                        22,
+                        (int)eSfx.TURRET_FIRE,
                         0,
                         BulletDefs.TURRET_02_BULLET,
                         ExplosionDefs.TURRET_02,
                         DebrisDefs.TURRET_02,
-                        36,
+                        (int)eSfx.TURRET_BYEBYE,
                         2f,         //smoke frame rate
                         2f,         //smoke life
                         10,
@@ -227,12 +227,12 @@ namespace Rebel {
                         1f,             //weapon timer 2
                         0f,
                         0f,
-                        25,
+                        (int)eSfx.TANK_FIRE,
                         0,
                         BulletDefs.TANK_01_BULLET,
                         ExplosionDefs.TURRET_01,
                         DebrisDefs.TURRET_01,
-                        37,
+                        (int)eSfx.TANK_BYEBYE,
                         2f,           //smoke frame rate
                         2f,           //smoke life
                         10,
@@ -269,12 +269,12 @@ namespace Rebel {
                         GEM_TIME_1,             //weapon timer 2
                         0.6f,
                         1f,
-                        25,
+                        (int)eSfx.TANK_FIRE,
                         0,
                         BulletDefs.TANK_01_BULLET,
                         ExplosionDefs.TURRET_01,
                         DebrisDefs.TURRET_01,
-                        37,
+                        (int)eSfx.TANK_BYEBYE,
                         2f,           //smoke frame rate
                         2f,           //smoke life
                         MAX_TANK_DEFS,
@@ -312,12 +312,12 @@ namespace Rebel {
                         3f,             //weapon timer 2
                         0f,
                         0f,
-                        28,
+                        (int)eSfx.HELI_FIRE,
                         0,
                         BulletDefs.HELI_01_BULLET,
                         ExplosionDefs.TURRET_01,
                         DebrisDefs.TURRET_01,
-                        38,
+                        (int)eSfx.HELI_BYEBYE,
                         2f,            //smoke frame rate
                         2f,           //smoke life
                         10,
@@ -359,7 +359,7 @@ namespace Rebel {
                         BulletDefs.BLANK,
                         ExplosionDefs.TURRET_01,
                         DebrisDefs.TURRET_01,
-                        35,
+                        (int)eSfx.JEEP_BYEBYE,
                         2f,           //smoke frame rate
                         2f,           //smoke life
                         10,
@@ -399,7 +399,7 @@ namespace Rebel {
                         BulletDefs.BLANK,
                         ExplosionDefs.TURRET_01,
                         DebrisDefs.TURRET_01,
-                        35,
+                        (int)eSfx.JEEP_BYEBYE,
                         2f,           //smoke frame rate
                         2f,           //smoke life
                         10,
@@ -435,12 +435,12 @@ namespace Rebel {
                         GEM_TIME_2,             //weapon timer 2
                         0f,
                         0f,
-                        29,
+                        (int)eSfx.PLANE_FIRE,
                         0,
                         BulletDefs.PLANE_01_BULLET,
                         ExplosionDefs.TURRET_01,
                         DebrisDefs.TURRET_01,
-                        39,
+                        (int)eSfx.PLANE_BYEBYE,
                         2f,           //smoke frame rate
                         2f,           //smoke life
                         10,
@@ -558,7 +558,7 @@ namespace Rebel {
                         BulletDefs.BLANK,
                         ExplosionDefs.TURRET_01,
                         DebrisDefs.PRISON_01,
-                        33,
+                        (int)eSfx.PRISON_BYEBYE,
                         0f,           //smoke frame rate
                         0f,           //smoke life
                         0,
@@ -578,7 +578,7 @@ namespace Rebel {
 						ModelDefs.BONUS_GEM_01_GLOW,
 						ExplosionDefs.BONUS_GEM_01,
 						DebrisDefs.BONUS_GEM_01,
-						20,
+						(int)eSfx.GEM_PICKUP,
                         2f,
                         20f,
 						10);

@@ -28,9 +28,9 @@ public class pathcontain
 			thepaths[h] = new pathitem();
 		}
 
-		thepaths[0].BuildFromModel(pathislands.island1f,  0.95f,5f);
-		thepaths[1].BuildFromModel(pathislands.island2f, 1f,0f);
-		thepaths[2].BuildFromModel(pathislands.island3f, 0.97f,1f);
+		thepaths[0].BuildFromModel(pathislands.island1f, miketankbits.island_1_collision_scale, miketankbits.island_1_collision_offset);
+		thepaths[1].BuildFromModel(pathislands.island2f, miketankbits.island_2_collision_scale, miketankbits.island_2_collision_offset);
+		thepaths[2].BuildFromModel(pathislands.island3f, miketankbits.island_3_collision_scale, miketankbits.island_3_collision_offset);
 
 		cur_island = thepaths[0];
 	}

@@ -24,7 +24,7 @@ public class storage
 
 
 	int [] iData = new int[64];			// data block for save and restore
-	byte [] bData = new byte[256];
+	byte [] bData = new byte[SAVE_GAME_SIZE];
 
 	const string SAVE_FILE = "/Documents/testdata.dat";
 	const string TEMP_FILE = "/Documents/temp.dat";
@@ -57,7 +57,7 @@ public class storage
 				if (mystream != null)
 				{
 					loadlen = mystream.Length;
-					if (loadlen > 256) {loadlen = 256;}
+					if (loadlen > SAVE_GAME_SIZE) {loadlen = SAVE_GAME_SIZE;}
 
 					mystream.Read(bData,0,(int)loadlen);
 
@@ -115,35 +115,35 @@ public class storage
 					SceneTitle.done_first_time_page = iData[16];
 					int j = 17;
 					
-					for (h=0;h<20;h++)
+					for (h=0;h<SceneTitle.MAX_POWERUPS_TO_BUY;h++)
 					{
 						SceneTitle.purchased_power_ups[h] = iData[j+h];
 					}
-					j+=20;
-					for (h=0;h<8;h++)
+					j+=SceneTitle.MAX_POWERUPS_TO_BUY;
+					for (h=0;h<SceneTitle.MAX_JUMPSUITS_TO_BUY;h++)
 					{
 						SceneTitle.purchased_jumpsuits[h] = iData[j+h];
 					}
-					j+=8;
+					j+=SceneTitle.MAX_JUMPSUITS_TO_BUY;
 					
-					for (h=0;h<6;h++)
+					for (h=0;h<SceneTitle.MAX_LEVELS_TO_BUY;h++)
 					{
 						SceneTitle.purchased_levels[h] = iData[j+h];
 					}
-					j+=6;
+					j+=SceneTitle.MAX_LEVELS_TO_BUY;
 				
-					for (h=0;h<3;h++)
+					for (h=0;h<SceneTitle.MAX_SLOTS_TO_BUY;h++)
 					{
 						SceneTitle.purchased_slots[h] = iData[j+h];
 					}
-					j+=3;
+					j+=SceneTitle.MAX_SLOTS_TO_BUY;
 
 					
-					for (h=0;h<6;h++)
+					for (h=0;h<scores.BEST_SCORES;h++)
 					{
 						scores.best_scores[h] = iData[j+h];
 					}
-					j+=6;
+					j+=scores.BEST_SCORES;
 
 					Check();
 					AudioManager.SFX_Volumef = AudioManager.SFX_Volume * 0.1f;
@@ -240,28 +240,28 @@ public class storage
 
 		j = 17;		// start of purchases bit
 		
-		for (h=0;h<20;h++)
+		for (h=0;h<SceneTitle.MAX_POWERUPS_TO_BUY;h++)
 		{
 			iData[j+h] = SceneTitle.purchased_power_ups[h];
 		}
-		j+=20;
-		for (h=0;h<8;h++)
+		j+=SceneTitle.MAX_POWERUPS_TO_BUY;
+		for (h=0;h<SceneTitle.MAX_JUMPSUITS_TO_BUY;h++)
 		{
 			iData[j+h] = SceneTitle.purchased_jumpsuits[h];
 		}
-		j+=8;
-		for (h=0;h<6;h++)
+		j+=SceneTitle.MAX_JUMPSUITS_TO_BUY;
+		for (h=0;h<SceneTitle.MAX_LEVELS_TO_BUY;h++)
 		{
 			iData[j+h] = SceneTitle.purchased_levels[h];
 		}
-		j+=6;
-		for (h=0;h<3;h++)
+		j+=SceneTitle.MAX_LEVELS_TO_BUY;
+		for (h=0;h<SceneTitle.MAX_SLOTS_TO_BUY;h++)
 		{
 			iData[j+h] = SceneTitle.purchased_slots[h];
 		}
-		j+=3;
+		j+=SceneTitle.MAX_SLOTS_TO_BUY;
 
-		for (h=0;h<6;h++)
+		for (h=0;h<scores.BEST_SCORES;h++)
 		{
 			iData[j+h] = scores.best_scores[h];
 		}

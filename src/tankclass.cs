@@ -317,7 +317,7 @@ namespace Rebel
 			
 			if(emerge_time > 0f)
 			{
-				if (my_def.do_crate_drop == 88 || my_def.do_crate_drop == 92)
+				if (my_def.do_crate_drop == (int)ModelDefs.PLANE_01_TARGET || my_def.do_crate_drop == (int)ModelDefs.PLANE_02_TARGET)
 				{
 					target_posn = SceneTitle.thePlayer.decoy_posn;
 					emerge_time -= dTime;
@@ -380,7 +380,7 @@ namespace Rebel
 						{
 							StartAngle();
 							AudioManager.PlaySound(eSfx.CRATE_BYEBYE, false, 1.0f, 0.0f);
-							if (my_def.do_crate_drop == 61)
+							if (my_def.do_crate_drop == (int)ModelDefs.CRATE_02)
 							{
 								debris.Trigger(posn, DebrisDefs.CRATE_02);
 							}
@@ -698,7 +698,7 @@ namespace Rebel
 		{
 			if (emerge_time > 0f)
 			{
-				if (my_def.do_crate_drop == 88 || my_def.do_crate_drop == 92)
+				if (my_def.do_crate_drop == (int)ModelDefs.PLANE_01_TARGET || my_def.do_crate_drop == (int)ModelDefs.PLANE_02_TARGET)
 				{
 					on_screen = 1;
 					return;
@@ -747,7 +747,7 @@ namespace Rebel
 			}
 			if (emerge_time > 0f)
 			{
-				if (my_def.do_crate_drop == 88 || my_def.do_crate_drop == 92)
+				if (my_def.do_crate_drop == (int)ModelDefs.PLANE_01_TARGET || my_def.do_crate_drop == (int)ModelDefs.PLANE_02_TARGET)
 				{
 					GameData.DrawModel(target_posn, draw_angle_y, my_scale, my_def.do_crate_drop_shadow, 256, ref anim_frame[3]);
 				}

@@ -261,19 +261,19 @@ namespace Rebel
 					break;
 
 				case TankDefs.PRISON_01:
-					do_crate_drop = 54;
-					do_crate_drop_shadow = 55;
+					do_crate_drop = (int)ModelDefs.PRISON_01;
+					do_crate_drop_shadow = (int)ModelDefs.PRISON_01_SHADOW;
 					break;
 
 				case TankDefs.PRISON_WALL_01:
-					do_crate_drop = 56;
-					do_crate_drop_shadow = 57;
+					do_crate_drop = (int)ModelDefs.PRISON_WALL_01;
+					do_crate_drop_shadow = (int)ModelDefs.PRISON_WALL_01_SHADOW;
 					break;
 
 				case TankDefs.BLOCK_01:
 					rank = -1;
-					do_crate_drop = 59;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_01;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 
 				case TankDefs.FLAG_01:
@@ -283,28 +283,28 @@ namespace Rebel
 
 				case TankDefs.JEEP_01:
 					rank = 1;
-					do_crate_drop = 59;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_01;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 				case TankDefs.BUGGY_01:
 					rank = 2;
-					do_crate_drop = 59;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_01;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 				case TankDefs.TURRET_01:
 					rank = 3;
-					do_crate_drop = 59;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_01;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 				case TankDefs.TANK_01:
 					rank = 4;
-					do_crate_drop = 59;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_01;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 				case TankDefs.FAT_TANK_01:
 					rank = 5;
-					do_crate_drop = 59;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_01;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 				case TankDefs.HELI_01:
 					turret_is_trans = 1;
@@ -314,8 +314,8 @@ namespace Rebel
 				case TankDefs.PLANE_01:
 					rank = 7;
 					airborne = 2;
-					do_crate_drop = 88;
-					do_crate_drop_shadow = 88;
+					do_crate_drop = (int)ModelDefs.PLANE_01_TARGET;
+					do_crate_drop_shadow = (int)ModelDefs.PLANE_01_TARGET;
 					break;
 
 				case TankDefs.FLAG_02:
@@ -327,33 +327,33 @@ namespace Rebel
 				case TankDefs.JEEP_02:
 					team = 1;
 					rank = 1;
-					do_crate_drop = 61;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_02;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 				case TankDefs.BUGGY_02:
 					team = 1;
 					rank = 2;
-					do_crate_drop = 61;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_02;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 				case TankDefs.TURRET_02:
 				case TankDefs.TURRET_SHIELD:
 					team = 1;
 					rank = 3;
-					do_crate_drop = 61;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_02;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 				case TankDefs.TANK_02:
 					team = 1;
 					rank = 4;
-					do_crate_drop = 61;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_02;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 				case TankDefs.FAT_TANK_02:
 					team = 1;
 					rank = 5;
-					do_crate_drop = 61;
-					do_crate_drop_shadow = 60;
+					do_crate_drop = (int)ModelDefs.CRATE_02;
+					do_crate_drop_shadow = (int)ModelDefs.CRATE_01_SHADOW;
 					break;
 				case TankDefs.HELI_02:
 					turret_is_trans = 1;
@@ -365,8 +365,8 @@ namespace Rebel
 					team = 1;
 					rank = 7;
 					airborne = 2;
-					do_crate_drop = 92;
-					do_crate_drop_shadow = 92;
+					do_crate_drop = (int)ModelDefs.PLANE_02_TARGET;
+					do_crate_drop_shadow = (int)ModelDefs.PLANE_02_TARGET;
 					break;
 			}
 		}

@@ -37,7 +37,7 @@ public class tanks
 		{
 			thetanks[i] = new tankclass();
 		}
-		for(int i=0;i<50;i++)
+		for(int i=0;i<miketankbits.MAX_TANK_DEFS;i++)
 		{
 			miketankbits.the_tank_defs[i] = new tankdef();
 		}
@@ -216,7 +216,7 @@ public class tanks
 					max_percent = 0.7f;
 			  }
 
-				if((SceneTitle.gameMode == eGameMode.BLUE_VS_RED) && ((int)WhichItem >= 3) && ((int)WhichItem <= 16))
+				if((SceneTitle.gameMode == eGameMode.BLUE_VS_RED) && (WhichItem >= TankDefs.TURRET_01) && (WhichItem <= TankDefs.BUGGY_02))
 				{
 					if(active_red_tanks > active_blue_tanks)
 					{
@@ -227,8 +227,8 @@ public class tanks
 			
 				if(SceneTitle.cur_island_id == 2)
 				{
-					if(	(int)WhichItem >= 25 &&
-						(int)WhichItem <= 26)
+					if(	WhichItem >= TankDefs.TREE_01 &&
+						WhichItem <= TankDefs.TREE_02)
 					{
 						WhichItem += 2;
 					}
@@ -360,11 +360,11 @@ public class tanks
 			if(my_type > 0)
 			{
 				my_type--;
-				my_type += 35;
+				my_type += (int)TankDefs.BONUS_GEM_02;
 			}
 			else
 			{
-				my_type = 1;
+				my_type = (int)TankDefs.BONUS_GEM_01;
 			}
 			
 			if(near_player == 0)
