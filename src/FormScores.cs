@@ -29,8 +29,7 @@ namespace Rebel {
 			offset += SceneTitle.update_dT;
 			posn.Y = offset * offset * 15f;
 			
-			Vector3 st = Vector3.Zero;
-			st = GameData.matWorldToScreen.TransformPoint (posn);
+			Vector3 st = GameData.matWorldToScreen.TransformPoint (posn);
             st.X = st.X / st.Z;
             st.Y = st.Y / st.Z;
             st.X = (st.X + 1.0f) * scores.scale_x + scores.offset_x;

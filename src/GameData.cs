@@ -465,7 +465,7 @@ namespace Rebel
 				if (which==(int)ModelDefs.SEA_WAVES_01 ||which==(int)ModelDefs.SEA_WAVES_03)//Is water
 				{
 					int temp=(int)water_scroll&15;
-					float x=((float)temp)/16.0f;
+					float x=temp/16.0f;
 
 					parameters.SetTexCoordOffset(0, x, 0.0f, 1.0f, 1.0f);
 					water_scroll+=0.5f;
@@ -572,7 +572,7 @@ namespace Rebel
 			}
 
 			this.total_items_cap=total_items_cap;
-			this.start_time=(float)(start_time);
+			this.start_time=start_time;
 			end_time=this.start_time;//not used in pseudoconstructor
 			this.start_items=start_items;
 			this.start_quantity=start_quantity;
@@ -588,8 +588,8 @@ namespace Rebel
 		{
 			wave_id=-1000;
 			total_items_cap=-1000;
-			this.start_time=(float)(start_time);
-			this.end_time=(float)(end_time);
+			this.start_time=start_time;
+			this.end_time=end_time;
 			this.start_items=start_items;
 			this.start_quantity=start_quantity;
 			this.start_rate=start_rate;

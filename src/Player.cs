@@ -287,7 +287,7 @@ namespace Rebel
 		{
 			tanks.Spawn( TankDefs.PRISON_01, 0, 0, 0, 0, 1, my_posn );
 			
-			Vector3 	new_posn = my_posn;
+			Vector3 	new_posn;
 			Vector3		diff = Vector3.Zero;
 			
 			// bit hardcoded, we have walls at prison_angle and prison_angle+90:

@@ -233,7 +233,7 @@ namespace Rebel
             MAX,
         }
 
-        static Sprite[] theSprites = new Sprite[(int)(eSprites.MAX)];
+        static Sprite[] theSprites = new Sprite[(int)eSprites.MAX];
 
 
         public static GraphicsContext graphics = null;	// platform graphics context
@@ -567,7 +567,7 @@ namespace Rebel
             j = 0;
 
             x1 = right_x;
-            for (i = 0; i < (int)SceneTitle.MAX_JUMPSUITS_TO_BUY-2; i++)
+            for (i = 0; i < SceneTitle.MAX_JUMPSUITS_TO_BUY-2; i++)
             {
                 theSprites[k] = Graphics2D.AddSprite(new Sprite(atlas_image, x2, y2, 64, 64, x1, its_y, (int)eGameState.COSTUME_PAGE));
                 x2 += 64;
@@ -1138,7 +1138,7 @@ namespace Rebel
                             }
                         }
 
-                        v = (int)costume_id + (int)eSprites.COSTUME_COSTUME_1;
+                        v = costume_id + (int)eSprites.COSTUME_COSTUME_1;
                         GameData.SetModelFudge(1, -1);
                         theSprites[(int)eSprites.COSTUME_CURRENT_COSTUME].SetDrawRect(theSprites[v].DrawRectX, theSprites[v].DrawRectY, theSprites[v].DrawRectW, theSprites[v].DrawRectH);
                         theSprites[(int)eSprites.HOLDING_CURRENT_COSTUME].SetDrawRect(theSprites[v].DrawRectX, theSprites[v].DrawRectY, theSprites[v].DrawRectW, theSprites[v].DrawRectH);
@@ -1391,7 +1391,7 @@ namespace Rebel
                                         options_changed = 1;
                                         level_id = x;
 
-                                        int v = (int)sliding_button;
+                                        int v = sliding_button;
 
                                         theSprites[(int)eSprites.GAMEMODE_COSTUME_SLOT].SetDrawRect(theSprites[v].DrawRectX, theSprites[v].DrawRectY, theSprites[v].DrawRectW, theSprites[v].DrawRectH);
                                         theSprites[(int)eSprites.HOLDING_LEVEL_BUTTON].SetDrawRect(theSprites[v].DrawRectX, theSprites[v].DrawRectY, theSprites[v].DrawRectW, theSprites[v].DrawRectH);
@@ -1457,10 +1457,10 @@ namespace Rebel
                                     if (costume_id != x)
                                     {
                                         options_changed = 1;
-                                        costume_id = (int)x;
+                                        costume_id = x;
                                         GameData.SetModelFudge(1, -1);
 
-                                        int v = (int)sliding_button;
+                                        int v = sliding_button;
 
                                         theSprites[(int)eSprites.COSTUME_CURRENT_COSTUME].SetDrawRect(theSprites[v].DrawRectX, theSprites[v].DrawRectY, theSprites[v].DrawRectW, theSprites[v].DrawRectH);
                                         theSprites[(int)eSprites.HOLDING_CURRENT_COSTUME].SetDrawRect(theSprites[v].DrawRectX, theSprites[v].DrawRectY, theSprites[v].DrawRectW, theSprites[v].DrawRectH);
@@ -2229,12 +2229,12 @@ namespace Rebel
                                     float diff = px - slider_diff_x;
                                     if ((diff < -InputManager.INPUT_VirtualDeadZone) || (diff > InputManager.INPUT_VirtualDeadZone))
                                     {
-                                        diffx = (float)diff / InputManager.INPUT_VirtualSize;
+                                        diffx = diff / InputManager.INPUT_VirtualSize;
                                     }
                                     diff = py - slider_diff_y;
                                     if ((diff < -InputManager.INPUT_VirtualDeadZone) || (diff > InputManager.INPUT_VirtualDeadZone))
                                     {
-                                        diffy = (float)diff / InputManager.INPUT_VirtualSize;
+                                        diffy = diff / InputManager.INPUT_VirtualSize;
                                     }
                                 }
                                 else

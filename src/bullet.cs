@@ -49,7 +49,7 @@ public class bullet
 			anim_frame[h] = 0f;
 		}
 		
-		if ((int)which > 0)
+		if (which > BulletDefs.BLANK)
 		{
 			my_def = mikebulletbits.the_bullet_defs[(int)which];
 			my_which = which;
@@ -83,11 +83,11 @@ public class bullet
 	public void ByeBye()
 	{
 		AudioManager.PlaySound((eSfx)my_def.explosion_sfx_id,false,1f,0f);
-		if ((int)my_def.explosion_id > 0)							// normal explosion
+		if (my_def.explosion_id > ExplosionDefs.BLANK)							// normal explosion
 		{
 			debris.Explosion(posn,my_def.explosion_id);
 		}
-		if ((int)my_def.explosion_particle_id > 0)					// explosion particles
+		if (my_def.explosion_particle_id > DebrisDefs.BLANK)					// explosion particles
 		{
 			debris.Trigger(posn,my_def.explosion_particle_id);
 		}
@@ -130,7 +130,7 @@ public class bullet
 
 			}
 
-			posn += velocity * (float) dT;								// move
+			posn += velocity * dT;								// move
 
 			
 			if ((my_which == BulletDefs.PLANE_01_BULLET) || (my_which == BulletDefs.PLANE_02_BULLET))			// touching ground?
@@ -198,11 +198,11 @@ public class bullet
 	public void RenderSolid()
 	{
 			
-		if ((int)my_def.model_id1 > 0)
+		if (my_def.model_id1 > ModelDefs.BLANK)
 		{
 			GameData.DrawModel(posn,spin_angle_y,my_def.model_scale,(int)my_def.model_id1,256,ref anim_frame[0]);
 		}
-		if ((int)my_def.model_id2 > 0)
+		if (my_def.model_id2 > ModelDefs.BLANK)
 		{
 			GameData.DrawModel(posn,spin_angle_y,my_def.model_scale,(int)my_def.model_id2,256,ref anim_frame[1]);
 		}
@@ -210,11 +210,10 @@ public class bullet
 
 	public void RenderBlend()
 	{
-		if ((int)my_def.shadow_model_id > 0)
+		if (my_def.shadow_model_id > ModelDefs.BLANK)
 		{
-			Vector3 spos;
+			Vector3 spos = posn;
 
-			spos = posn;
 			spos.Y = 0f;
 			GameData.DrawModel(spos,spin_angle_y,my_def.model_scale,(int)my_def.shadow_model_id,0,ref anim_frame[2]);
 		}

@@ -436,8 +436,8 @@ namespace Rebel
 				float p_angle=Defs.RANDOM_RANGE(-180,180);
 				float p_length=Defs.RANDOM_RANGE(check_def.min_force_out,check_def.max_force_out);
 
-				p_velocity.X=FMath.Sin(FMath.Radians(p_angle))*p_length;;
-				p_velocity.Z=FMath.Cos(FMath.Radians(p_angle))*p_length;;
+				p_velocity.X=FMath.Sin(FMath.Radians(p_angle))*p_length;
+				p_velocity.Z=FMath.Cos(FMath.Radians(p_angle))*p_length;
 					
 				float p_ttl=Defs.RANDOM_RANGE(check_def.min_time_to_live,check_def.max_time_to_live);	
 				float p_scale=Defs.RANDOM_RANGE(check_def.min_scale,check_def.max_scale);

@@ -95,13 +95,13 @@ public class statitem
 			}
 		}
 		
-		if ((int)mod > 0)
+		if (mod > ModelDefs.BLANK)
 		{
 			GameData.DrawModel(posn_fudge,angle_y,my_scale,(int)mod,anim_num,ref anim_frame[0]);
 		}
 
 		mod = stats.thestatsmodels[which+1];
-		if ((int)mod > 0)
+		if (mod > ModelDefs.BLANK)
 		{
 			GameData.DrawModel(posn_fudge,angle_y,my_scale,(int)mod,anim_num,ref anim_frame[1]);
 		}
@@ -113,13 +113,13 @@ public class statitem
 		ModelDefs mod;
 		
 		mod = stats.thestatsmodels[which+2];
-		if ((int)mod > 0)
+		if (mod > ModelDefs.BLANK)
 		{
 			GameData.DrawModel(posn,angle_y,my_scale,(int)mod,anim_num,ref anim_frame[2]);
 		}
 
 		mod = stats.thestatsmodels[which+3];
-		if ((int)mod > 0)
+		if (mod > ModelDefs.BLANK)
 		{
 			GameData.DrawModel(posn_fudge,angle_y,my_scale,(int)mod,anim_num,ref anim_frame[3]);
 		}

@@ -95,7 +95,6 @@ public class stats
 	public void Init()
 	{
 		int h;
-		Vector3 zero = Vector3.Zero;
 		
 
 		for (h=0;h<MAX_STATS;h++)
@@ -105,8 +104,7 @@ public class stats
 		
 		Clear();
 
-		zero = Vector3.Zero;
-		thestats[0].SetUp(zero,0,1.2f,0);
+		thestats[0].SetUp(Vector3.Zero,0,1.2f,0);
 		thestats[0].bIsActive = false;
 	}
 

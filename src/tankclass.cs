@@ -228,11 +228,11 @@ namespace Rebel
 				break;
 				
 				case TankDefs.PRISON_WALL_01:
-				angle_y = FMath.Degrees((float)(Math.Atan2((double)(SceneTitle.thePlayer.my_posn.X - posn.X), (double)(SceneTitle.thePlayer.my_posn.Z - posn.Z))));
+				angle_y = FMath.Degrees((float)Math.Atan2(SceneTitle.thePlayer.my_posn.X - posn.X, SceneTitle.thePlayer.my_posn.Z - posn.Z));
 				break;
 				
 				default:
-				angle_y = FMath.Degrees((float)(Math.Atan2((double)(target_posn.X - posn.X), (double)(target_posn.Z - posn.Z))));
+				angle_y = FMath.Degrees((float)Math.Atan2(target_posn.X - posn.X, target_posn.Z - posn.Z));
 				break;
 			}
 			
@@ -506,7 +506,7 @@ namespace Rebel
 				vel = decoy_posn - posn;
 			}
 
-			dangle = FMath.Degrees((float)(Math.Atan2((double)vel.X, (double)vel.Z)));
+			dangle = FMath.Degrees((float)Math.Atan2(vel.X, vel.Z));
 			
 			if (move_speed > 0f)
 			{
@@ -579,7 +579,7 @@ namespace Rebel
 				if ((path_id != 0) || (my_def.move_type == 3))
 				{
 					vel = decoy_posn - posn;
-					dangle = FMath.Degrees((float)(Math.Atan2((double)vel.X, (double)vel.Z)));
+					dangle = FMath.Degrees((float)Math.Atan2(vel.X, vel.Z));
 				}
 				if (weapon_type == 3)
 				{
