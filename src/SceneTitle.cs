@@ -263,7 +263,7 @@ namespace Rebel
         private int options_changed;
         private float slider_start_x1, slider_start_x2, slider_start_x3;
 
-        public static leveldata[] cur_levelx = mikelevelbits.level_survival;
+        public static leveldata[] cur_level = mikelevelbits.level_survival;
         public static leveldata[] cur_island = null;
         public static int cur_island_id = (-1);
 
@@ -803,16 +803,16 @@ namespace Rebel
             switch (level_id)
             {
                 case 1:
-                    cur_levelx = mikelevelbits.level_blue_vs_red;
+                    cur_level = mikelevelbits.level_blue_vs_red;
                     gameMode = eGameMode.BLUE_VS_RED;
                     break;
                 case 2:
-                    cur_levelx = mikelevelbits.level_two_turrets;
+                    cur_level = mikelevelbits.level_two_turrets;
                     gameMode = eGameMode.TWO_TURRETS;
                     break;
                 case 0:
                 default:
-                    cur_levelx = mikelevelbits.level_survival;
+                    cur_level = mikelevelbits.level_survival;
                     gameMode = eGameMode.SURVIVAL;
                     break;
             }
@@ -1192,25 +1192,25 @@ namespace Rebel
                                 {
                                     touch_started = 2;
 
-                                    int hh = InputManager.INPUT_VirtualSize;
+                                    int virtual_size = InputManager.INPUT_VirtualSize;
 
                                     float diff = px - slider_diff_x;
-                                    if (diff > hh)
+                                    if (diff > virtual_size)
                                     {
-                                        slider_diff_x = px - hh;
+                                        slider_diff_x = px - virtual_size;
                                     }
-                                    if (diff < -hh)
+                                    if (diff < -virtual_size)
                                     {
-                                        slider_diff_x = px + hh;
+                                        slider_diff_x = px + virtual_size;
                                     }
                                     diff = py - slider_diff_y;
-                                    if (diff > hh)
+                                    if (diff > virtual_size)
                                     {
-                                        slider_diff_y = py - hh;
+                                        slider_diff_y = py - virtual_size;
                                     }
-                                    if (diff < -hh)
+                                    if (diff < -virtual_size)
                                     {
-                                        slider_diff_y = py + hh;
+                                        slider_diff_y = py + virtual_size;
                                     }
                                 }
                             }
@@ -1567,11 +1567,11 @@ namespace Rebel
                                 }
                                 for (i = 0; i < 3; i++)
                                 {
-                                    var a_s = selected_power_ups[i];
-                                    if (a_s > 0)
+                                    var selected = selected_power_ups[i];
+                                    if (selected > 0)
                                     {
-                                        theSprites[a_s].PositionX = theSprites[(int)eSprites.POWERUP_SLOT_1 + i].PositionX + 32;
-                                        theSprites[a_s].PositionY = theSprites[(int)eSprites.POWERUP_SLOT_1 + i].PositionY + 32;
+                                        theSprites[selected].PositionX = theSprites[(int)eSprites.POWERUP_SLOT_1 + i].PositionX + 32;
+                                        theSprites[selected].PositionY = theSprites[(int)eSprites.POWERUP_SLOT_1 + i].PositionY + 32;
                                     }
                                 }
                             }
@@ -2201,7 +2201,7 @@ namespace Rebel
 
                         if (recaptured < 2)
                         {
-                            ProcessLevel(cur_levelx);
+                            ProcessLevel(cur_level);
                             if (done_wave_0_b != 0)
                             {
                                 done_wave_0_a = 1;
@@ -2441,11 +2441,11 @@ namespace Rebel
 
 								draw_stash = 1;
 							}
-							var dd = thePlayer.cur_recharge[i];
-							var ee = thePlayer.max_recharge[i];
-							if ((dd > 0) && (ee > 0))
+							var cur_recharge = thePlayer.cur_recharge[i];
+							var max_recharge = thePlayer.max_recharge[i];
+							if ((cur_recharge > 0) && (max_recharge > 0))
 							{
-								sprite_number = (int)(dd * 12 / ee);
+								sprite_number = (int)(cur_recharge * 12 / max_recharge);
 
 								if (sprite_number > 11)
 								{
@@ -2605,36 +2605,36 @@ namespace Rebel
                         DrawANumber(scores.the_score, theSprites[(int)eSprites.GAMEOVER_SCORE_PLATE_1].PositionX + align_half_width, theSprites[(int)eSprites.GAMEOVER_SCORE_PLATE_1].MovePositionY + 11, 0.6f, 0);
                         DrawANumber((int)(game_time - 1.7f), center + align_half_width+32 , theSprites[(int)eSprites.GAMEOVER_SCORE_PLATE_2].MovePositionY + 11, 0.6f, 0);
 
-                        int gg = -1;
+                        int shown_gems = -1;
                         switch (game_over_sequence)
                         {
                             default:
-                                gg = total_bonus_gems;
+                                shown_gems = total_bonus_gems;
                                 break;
                             case 0:
                                 break;
                             case 1:
-                                gg = scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01];
+                                shown_gems = scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01];
                                 break;
                             case 2:
-                                gg = scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01];
+                                shown_gems = scores.last_play_item_counts[(int)TankDefs.BONUS_GEM_01];
                                 break;
                             case 3:
-                                gg = score_bonus_gems;
+                                shown_gems = score_bonus_gems;
                                 break;
                             case 4:
-                                gg = score_bonus_gems;
+                                shown_gems = score_bonus_gems;
                                 break;
                             case 5:
-                                gg = time_bonus_gems;
+                                shown_gems = time_bonus_gems;
                                 break;
                             case 6:
-                                gg = time_bonus_gems;
+                                shown_gems = time_bonus_gems;
                                 break;
                         }
-                        if (gg > 0)
+                        if (shown_gems > 0)
                         {
-                            DrawANumber(gg, theSprites[(int)eSprites.GAMEOVER_BONUS_SLOT].PositionX + 30, theSprites[(int)eSprites.GAMEOVER_BONUS_SLOT].MovePositionY + 70 - 24, 0.6f, 1);
+                            DrawANumber(shown_gems, theSprites[(int)eSprites.GAMEOVER_BONUS_SLOT].PositionX + 30, theSprites[(int)eSprites.GAMEOVER_BONUS_SLOT].MovePositionY + 70 - 24, 0.6f, 1);
                         }
                         update_dT = 0;
                         break;
