@@ -1093,7 +1093,7 @@ namespace Rebel
         // app iteration
         public bool Update()
         {
-            int i, j;
+            int i;
 
             float dT = Fps.GetFpsTime();
             dT *= 0.001f;
